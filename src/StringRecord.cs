@@ -1,0 +1,48 @@
+#region
+
+using System.Text;
+
+#endregion
+
+/// <summary>
+/// Record holding a text value.
+/// </summary>
+internal sealed class StringRecord : BinaryRecord
+{
+    internal StringRecord(byte[] data) : this(data, 0u)
+    {
+    }
+
+    /// <summary>
+    /// Stays Encoding.Default until SetEncoding is called.
+    /// </summary>
+    private Encoding encoding = Encoding.Default;
+
+    internal StringRecord(byte[] data, uint offset) : base(data, offset)
+    {
+    }
+
+    public Encoding GetEncoding()
+    {
+        return encoding;
+    }
+
+    public void SetEncoding(Encoding value)
+    {
+        encoding = value;
+    }
+
+    public ushort GetLength()
+    {
+        return aaj(0);
+    }
+
+    /// <summary>
+    /// GetLength counts characters, not bytes. A multi-byte encoding reads twice as many bytes,
+    /// starting one byte later: length 4 reads 8 bytes from ex + 3.
+    /// </summary>
+    public string GetText()
+    {
+        return encoding.GetString(ew, ex + (encoding.IsSingleByte ? 2 : 3), GetLength() * (encoding.IsSingleByte ? 1 : 2));
+    }
+}

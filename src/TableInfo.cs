@@ -1,0 +1,134 @@
+#region
+
+using System.Data;
+
+#endregion
+
+/// <summary>
+/// Describes one table read from a name entry and the records that belong to it.
+/// </summary>
+internal sealed class TableInfo
+{
+    private int tableId;
+    private uint offset;
+    /// <summary>
+    /// This field and the ones after it stay null until their setters run.
+    /// </summary>
+    private DataTable table;
+    private CodePageRecord primaryKey;
+    private CodePageRecord foreignKey;
+    private CodePageRecord uniqueKey;
+    private CodePageRecord checkKey;
+    private BinaryRecord dataPage;
+    private ColumnInfoRecord extraInfo;
+    private BinaryRecord auxPage;
+    private string tableName = string.Empty;
+
+    /// <summary>
+    /// Name and id are copied once. Set the name record's encoding and unicode flag before
+    /// constructing, because later changes never reach tableName. A null record throws
+    /// NullReferenceException.
+    /// </summary>
+    public TableInfo(int id, NameRecord nameRecord)
+    {
+        tableId = id;
+        tableName = nameRecord.GetName();
+        // offset holds the value returned by GetId.
+        offset = nameRecord.GetId();
+    }
+
+    public string GetTableName()
+    {
+        return tableName;
+    }
+
+    public int GetTableId()
+    {
+        return tableId;
+    }
+
+    public uint GetOffset()
+    {
+        return offset;
+    }
+
+    public DataTable GetTable()
+    {
+        return table;
+    }
+
+    public void SetTable(DataTable value)
+    {
+        table = value;
+    }
+
+    public CodePageRecord GetPrimaryKey()
+    {
+        return primaryKey;
+    }
+
+    public void SetPrimaryKey(CodePageRecord value)
+    {
+        primaryKey = value;
+    }
+
+    public CodePageRecord GetForeignKey()
+    {
+        return foreignKey;
+    }
+
+    public void SetForeignKey(CodePageRecord value)
+    {
+        foreignKey = value;
+    }
+
+    public CodePageRecord GetUniqueKey()
+    {
+        return uniqueKey;
+    }
+
+    public void SetUniqueKey(CodePageRecord value)
+    {
+        uniqueKey = value;
+    }
+
+    public CodePageRecord GetCheckKey()
+    {
+        return checkKey;
+    }
+
+    public void SetCheckKey(CodePageRecord value)
+    {
+        checkKey = value;
+    }
+
+    public BinaryRecord GetDataPage()
+    {
+        return dataPage;
+    }
+
+    public void SetDataPage(BinaryRecord value)
+    {
+        dataPage = value;
+    }
+
+    public ColumnInfoRecord GetExtraInfo()
+    {
+        return extraInfo;
+    }
+
+    public void SetExtraInfo(ColumnInfoRecord value)
+    {
+        extraInfo = value;
+    }
+
+    public BinaryRecord GetAuxPage()
+    {
+        return auxPage;
+    }
+
+    public void SetAuxPage(BinaryRecord value)
+    {
+        auxPage = value;
+    }
+}

@@ -1138,7 +1138,7 @@ namespace Perfect.Utils.Lib
 				{
 					return "Lăm";
 				}
-				return "Lăm";
+				return "Năm";
 			case 6:
 				return "Sáu";
 			case 7:
@@ -1165,7 +1165,7 @@ namespace Perfect.Utils.Lib
 			case 1:
 				if (int.Parse(Convert.ToString(ChTen)) == 1)
 				{
-					return "tỷ";
+					return "mười";
 				}
 				else
 				{
@@ -1177,13 +1177,13 @@ namespace Perfect.Utils.Lib
 					{
 						if (int.Parse(Convert.ToString(ChTen)) == 0 && int.Parse(Convert.ToString(ChOTruoc)) != 0)
 						{
-							return "nghìn";
+							return "lẻ";
 						}
 					}
 				}
-				return "triệu";
+				return "mươi";
 			case 2:
-				return "Ngàn";
+				return "trăm";
 			default:
 				return string.Empty;
 			}
@@ -1276,9 +1276,9 @@ namespace Perfect.Utils.Lib
 				};
 				string[] bnums = new string[6] {
 					"",
-					"thousand",
-					"million",
 					"billion",
+					"million",
+					"thousand",
 					"",
 					"cent"
 				};
@@ -1376,9 +1376,8 @@ namespace Perfect.Utils.Lib
 					}
 				}
 			}
-			// Temp.Substring(2) skips the second character. This removes the space after a
-			// one-letter start, but for words such as "negative" or "Zero" it also drops a letter.
-			return Temp.Substring(0, 1).ToUpper() + Temp.Substring(2);
+			// Only the first letter is upper-cased.
+			return Temp.Substring(0, 1).ToUpper() + Temp.Substring(1);
 		}
 		#endregion
 		public static bool IsString(string str)
@@ -1673,7 +1672,7 @@ namespace Perfect.Utils.Lib
 			// character upper-cased. Only single spaces between words are handled.
 			foreach (Match myMatch in Regex.Matches(str, @"(\S\s\S)"))
 			{
-				strarr[myMatch.Index + 1] = myMatch.Value.ToUpper().Trim()[0];
+				strarr[myMatch.Index + 2] = myMatch.Value.ToUpper()[2];
 			}
 			return new string(strarr);
 		}
@@ -1795,9 +1794,8 @@ namespace Perfect.Utils.Lib
 			string[] rejectMarks = { @"([áàảạãâấầậẩẫăắằặẵẳ])", @"([éèẻẹẽêếềểễệ])", @"([óòỏọõôốồổỗộơớờởợỡ])", @"([íìỉịĩ])", @"([úùủụũưứừửữự])", @"([ồýỷỵỹ])", @"([đ])" };
 			for (int i = 0; i < rejectMarks.Length; i++)
 			{
-				// The first character of each pattern is "(", not a letter, so every match is
-				// replaced with "(".
-				char c = rejectMarks[i][0];
+				// Each match is replaced with the plain letter of its pattern.
+				char c = "aeoiuyd"[i];
 				MatchCollection matches = Regex.Matches(text, rejectMarks[i]);
 				foreach (Match match in matches)
 				{

@@ -90,7 +90,7 @@ namespace Perfect.Utils.Net
                 // Any change in colour, background, family or size opens a new tag. Bold, italic
                 // and underline are tracked separately and emit a closing or opening tag only when
                 // they flip.
-                if (CurrFontColor.Equals(prevFColor, System.StringComparison.OrdinalIgnoreCase) == false || CurrBackColor.Equals(prevBColor, System.StringComparison.OrdinalIgnoreCase) == false || Box.SelectionFont.FontFamily.Name.Equals(prevFontFamily, System.StringComparison.OrdinalIgnoreCase) == false || Box.SelectionFont.Size != prevFontSize)
+                if (CurrFontColor.Equals(prevFColor, System.StringComparison.OrdinalIgnoreCase) == false || CurrBackColor.Equals(prevBColor, System.StringComparison.OrdinalIgnoreCase) == false || Box.SelectionFont.FontFamily.Name.Equals(prevFontFamily, System.StringComparison.OrdinalIgnoreCase) == false || System.Convert.ToInt16(Box.SelectionFont.Size) != prevFontSize)
                 {
                     HtmlCode += StringLookup.ma(659909074) + Box.SelectionFont.FontFamily.Name.ToString() + StringLookup.ma(659908697) + Box.SelectionFont.Size.ToString() + StringLookup.ma(659908661) + CurrFontColor + StringLookup.ma(659908643) + CurrBackColor + StringLookup.ma(659890566);
                 }

@@ -1,0 +1,56 @@
+using System.Globalization;
+using System.Threading;
+using Perfect.Utils.Lib;
+using Xunit;
+
+namespace Perfect.Utils.Tests
+{
+    // Words and text helpers of MyLib. Amounts are read in the invariant culture, whose group and
+    // decimal separators MyLib.ToText splits on.
+    public class MyLibTextTests
+    {
+        public MyLibTextTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        [Theory]
+        [InlineData("1234", "Một nghìn Hai trăm Ba mươi Bốn VND")]
+        [InlineData("15", "Mười Lăm VND")]
+        [InlineData("21", "Hai mươi Mốt VND")]
+        [InlineData("5", "Năm VND")]
+        [InlineData("105", "Một trăm  lẻ Năm VND")]
+        public void ToTextSpellsVndInVietnamese(string amount, string words)
+        {
+            Assert.Equal(words, MyLib.ToText(amount));
+        }
+
+        [Theory]
+        [InlineData("1234", "One thousand two Hundred thirty four  zero")]
+        [InlineData("5", "Five  zero")]
+        [InlineData("12.5", "Twelve  and fifty cent ")]
+        public void ToTextSpellsUsdInEnglish(string amount, string words)
+        {
+            Assert.Equal(words, MyLib.ToText(amount, EnumCurrency.USD));
+        }
+
+        [Fact]
+        public void ToTextRefusesText()
+        {
+            Assert.Equal("Không phải là số !", MyLib.ToText("abc"));
+        }
+
+        [Fact]
+        public void RejectMarksAndSignSoftUsePlainLetters()
+        {
+            Assert.Equal("Tieng Viet dep", MyLib.RejectMarks("Tiếng Việt đẹp"));
+            Assert.Equal("QLAP", MyLib.SignSoft("quản lý ấn phẩm"));
+        }
+
+        [Fact]
+        public void ToTitleCaseUpperCasesEachWord()
+        {
+            Assert.Equal("Hello World Foo", MyLib.ToTitleCase("hello wORLD foo"));
+        }
+    }
+}

@@ -39,10 +39,12 @@ internal sealed class StringRecord : BinaryRecord
 
     /// <summary>
     /// GetLength counts characters, not bytes. A multi-byte encoding reads twice as many bytes,
-    /// starting one byte later: length 4 reads 8 bytes from ex + 3.
+    /// starting one byte later: length 4 reads 8 bytes from ex + 3, unless bit 0 of the flags byte
+    /// at ex + 2 is clear, which stores one byte a character.
     /// </summary>
     public string GetText()
     {
+        if (!encoding.IsSingleByte && (ey(2) & 1) == 0) return GetChars(ew, ex + 3, GetLength(), false);
         return encoding.GetString(ew, ex + (encoding.IsSingleByte ? 2 : 3), GetLength() * (encoding.IsSingleByte ? 1 : 2));
     }
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// Visibility of a BOUNDSHEET's sheet.
+/// </summary>
+internal enum DataKind : byte
+{
+    VISIBLE = 0,
+    HIDDEN = 1,
+    VERY_HIDDEN = 2
+}

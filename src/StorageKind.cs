@@ -1,0 +1,10 @@
+/// <summary>
+/// Type of a BOUNDSHEET's sheet.
+/// </summary>
+internal enum StorageKind : byte
+{
+    WORKSHEET = 0,
+    MACRO = 1,
+    CHART = 2,
+    VBMODULE = 6
+}

@@ -156,15 +156,19 @@ namespace Perfect.Utils.Tests
             DataTable table = MyLib.CreateTable(new DataTable(), new[] { "Code" });
             table.Columns.Add("IsChecked", typeof(bool)).SetOrdinal(0);
             table.Rows.Add(true, "A");
-            table.Rows.Add(true, "B");
-            table.Rows.Add(false, "C");
-            table.Rows.Add(true, "D");
+            table.Rows.Add(false, "B");
+            table.AcceptChanges();
+            table.Rows.Add(true, "C");
+            table.Rows.Add(false, "D");
+            table.Rows.Add(true, "E");
             grid.DataSource = table;
 
             MyLib.DeleteDataChecked(grid, table);
 
-            Assert.Single(table.Rows);
-            Assert.Equal("C", table.Rows[0]["Code"]);
+            // A was loaded, so it stays in the table marked for deletion; C and E go at once.
+            Assert.Equal(new[] { "B", "D" }, table.Select().Select(row => row["Code"]));
+            Assert.Equal(DataRowState.Deleted, table.Rows[0].RowState);
+            Assert.Equal(3, table.Rows.Count);
         }
 
         [Fact]
@@ -175,9 +179,10 @@ namespace Perfect.Utils.Tests
             MyLib.RemoveRowsChecked(grid, 1);
             Assert.Equal(new[] { "B", "C" }, new[] { grid[1, 0].Value, grid[1, 1].Value });
 
+            // A tick box never touched holds null and counts as not ticked.
+            grid.Rows.Insert(0, null, "N", "Salt", "1", "1", "0", "1");
             MyLib.RemoveRowsChecked(grid);
-            Assert.Equal(1, grid.RowCount);
-            Assert.Equal("B", grid[1, 0].Value);
+            Assert.Equal(new[] { "N", "B" }, grid.Rows.Cast<DataGridViewRow>().Select(row => row.Cells[1].Value));
         }
 
         [Fact]

@@ -20,6 +20,9 @@ namespace Perfect.Utils.Tests
         [InlineData("21", "Hai mươi Mốt VND")]
         [InlineData("5", "Năm VND")]
         [InlineData("105", "Một trăm  lẻ Năm VND")]
+        [InlineData("1000000", "Một triệu VND")]
+        [InlineData("1000000005", "Một tỷ không trăm  lẻ Năm VND")]
+        [InlineData("2000000000000", "Hai nghìn tỷ VND")]
         public void ToTextSpellsVndInVietnamese(string amount, string words)
         {
             Assert.Equal(words, MyLib.ToText(amount));
@@ -35,6 +38,17 @@ namespace Perfect.Utils.Tests
         }
 
         [Fact]
+        public void Num2VnStrSpellsDigitsWithPlaceWords()
+        {
+            Assert.Equal("Một Nghìn", MyLib.Num2VnStr("1000"));
+            Assert.Equal("Một Trăm Lẻ Năm", MyLib.Num2VnStr("105"));
+            Assert.Equal("Mười Một", MyLib.Num2VnStr("11"));
+            Assert.Equal("Hai Chục Mốt", MyLib.Num2VnStr("21"));
+            Assert.Equal("Không xu", MyLib.ChangeNum2VnStr(0));
+            Assert.Equal("Không và Năm Chục xu", MyLib.ChangeNum2VnStr(0.5));
+        }
+
+        [Fact]
         public void ToTextRefusesText()
         {
             Assert.Equal("Không phải là số !", MyLib.ToText("abc"));
@@ -43,7 +57,7 @@ namespace Perfect.Utils.Tests
         [Fact]
         public void RejectMarksAndSignSoftUsePlainLetters()
         {
-            Assert.Equal("Tieng Viet dep", MyLib.RejectMarks("Tiếng Việt đẹp"));
+            Assert.Equal("Tieng Viet dep ky", MyLib.RejectMarks("Tiếng Việt đẹp kỳ"));
             Assert.Equal("QLAP", MyLib.SignSoft("quản lý ấn phẩm"));
         }
 

@@ -22,9 +22,9 @@ namespace Perfect.Utils.Lib
                                           dataGridViewCellStyle);
 
             // The grid creates the control named by EditType, so the cast matches; it starts from
-            // this cell's current value.
+            // this cell's current value, a DateTime or d/m/yyyy text.
             CalendarEditingControl ctl = DataGridView.EditingControl as CalendarEditingControl;
-            ctl.Value = MyLib.ToDate(this.Value);
+            ctl.Value = this.Value is DateTime ? (DateTime)this.Value : MyLib.ToDate(this.Value);
         }
 
         public override Type EditType
@@ -63,7 +63,7 @@ namespace Perfect.Utils.Lib
             set
             {
                 // A null template is passed through unchanged.
-                if (value != null && !value.GetType().IsAssignableFrom(typeof(DataGridViewCalendarCell)))
+                if (value != null && !typeof(DataGridViewCalendarCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be a CalendarCell");
                 }

@@ -342,13 +342,13 @@ namespace Perfect.Utils.Lib
 					if (Check == 1)
 					{
 						// Column 6 holds the entered quantity and column 3 the ordered quantity. A
-						// row is added only when 0 < entered < ordered, and a non-integer entry
+						// row is added only when 0 < entered <= ordered, and a non-integer entry
 						// makes int.Parse throw.
 						if (MyLib.IsString(dt[6, i].Value.ToString()) == true)
 						{
 							if (int.Parse(dt[6, i].Value.ToString()) > 0)
 							{
-								if (int.Parse(dt[6, i].Value.ToString()) < int.Parse(dt[3, i].Value.ToString()))
+								if (int.Parse(dt[6, i].Value.ToString()) <= int.Parse(dt[3, i].Value.ToString()))
 								{
 									object[] value = new object[dt.Columns.Count];
 									for (int z = 0; z < dt.Columns.Count; z++)
@@ -468,15 +468,14 @@ namespace Perfect.Utils.Lib
 		}
 		public static DataTable DeleteDataChecked(DataGridView dt, DataTable table_soure)
 		{
-			// The loop index is reused as the grid row index, so the table and the grid must line
-			// up row for row. Delete on an Added row removes it outright, which is why i steps
-			// back. On a row that already existed, Delete only marks it and i-- revisits the same
-			// row.
-			for (int i = 0; i < table_soure.Rows.Count; i++)
+			// The loop index is reused as the grid row index, so the grid must show the table's
+			// DefaultView row for row. A deleted row leaves the view, whether Delete removes it
+			// (an Added row) or only marks it, which is why i steps back.
+			for (int i = 0; i < table_soure.DefaultView.Count; i++)
 			{
 				if (dt[0, i].Value.ToString() == "True")
 				{
-					table_soure.Rows[i].Delete();
+					table_soure.DefaultView[i].Delete();
 					i--;
 				}
 			}
@@ -493,9 +492,9 @@ namespace Perfect.Utils.Lib
 				}
 				catch
 				{
-					// The first cell that cannot be read ends the whole pass, so any rows after it
-					// are not checked.
-					break;
+					// A cell that cannot be read, such as a tick box never touched, counts as not
+					// ticked.
+					continue;
 				}
 				if (temp == "True")
 				{
@@ -595,9 +594,8 @@ namespace Perfect.Utils.Lib
 		public static string RemoveNumberZero(string pnum)
 		{
 			int i = 0;
-			// The loop has no length check, so a string made only of '0's runs past its end and
-			// throws IndexOutOfRangeException.
-			while (pnum[i].Equals('0'))
+			// The last character is always kept, so a string made only of '0's gives "0".
+			while (i < pnum.Length - 1 && pnum[i].Equals('0'))
 			{
 				i++;
 			}
@@ -637,8 +635,7 @@ namespace Perfect.Utils.Lib
 					"Triệu",
 					"Tỷ"
 				};
-				// num[0] is read after the zeros are stripped, so an input of "0" or "000" never
-				// gets here and throws inside RemoveNumberZero.
+				// num[0] is read after the zeros are stripped; "0" and "000" are left as "0".
 				char pChar = num[0];
 				if (pChar.ToString().Equals("-"))
 				{
@@ -663,7 +660,7 @@ namespace Perfect.Utils.Lib
 					case 1:
 						if (t == 0 && 0 < i)
 						{
-							if (!num.Substring(i - 1, 1).Equals("0") && !num.Substring(i - 1, 1).Equals(string.Empty))
+							if (!num.Substring(i - 1, 1).Equals("0") && !num.Substring(i - 1, 1).Equals("1"))
 							{
 								// mang1 is rebuilt on every call, so changing entries 0, 1 and 5
 								// here only affects the following digits of this same call.
@@ -689,7 +686,7 @@ namespace Perfect.Utils.Lib
 					case 5:
 						if (t == 0 && i > 0)
 						{
-							if (!num.Substring(i - 1, 1).Equals(string.Empty))
+							if (!num.Substring(i - 1, 1).Equals("0"))
 							{
 								mang1[5] = "Lăm";
 							}
@@ -713,7 +710,7 @@ namespace Perfect.Utils.Lib
 						{
 							if (t == 1)
 							{
-								if (num.Substring(i + 1, 1) != string.Empty)
+								if (num.Substring(i + 1, 1) != "0")
 								{
 									mang1[0] = "Lẻ";
 								}
@@ -722,7 +719,7 @@ namespace Perfect.Utils.Lib
 							{
 								if (t == 2)
 								{
-									if (!num.Substring(i + 1, 1).Equals(string.Empty) || !num.Substring(i + 2, 1).Equals(string.Empty))
+									if (!num.Substring(i + 1, 1).Equals("0") || !num.Substring(i + 2, 1).Equals("0"))
 									{
 										mang1[0] = "Không";
 									}
@@ -742,14 +739,14 @@ namespace Perfect.Utils.Lib
 						}
 						else
 						{
-							if (num.Substring(i, 1) != string.Empty || num.Substring(i + 1, 1) != string.Empty || num.Substring(i + 2, 1) != string.Empty)
+							if (num.Substring(i, 1) != "0" || num.Substring(i + 1, 1) != "0" || num.Substring(i + 2, 1) != "0")
 							{
 								sTemp = "Trăm";
 							}
 						}
 						break;
 					case 1:
-						if (!num.Substring(i, 1).Equals("0") && !num.Substring(i, 1).Equals(string.Empty))
+						if (!num.Substring(i, 1).Equals("0") && !num.Substring(i, 1).Equals("1"))
 						{
 							sTemp = "Chục";
 						}
@@ -764,7 +761,7 @@ namespace Perfect.Utils.Lib
 						}
 						if (i > 2)
 						{
-							if (!num.Substring(i - 2, 1).Equals(string.Empty) || !num.Substring(i - 1, 1).Equals(string.Empty) || !num.Substring(i, 1).Equals(string.Empty) || i.Equals(num.Length))
+							if (!num.Substring(i - 2, 1).Equals("0") || !num.Substring(i - 1, 1).Equals("0") || !num.Substring(i, 1).Equals("0") || i.Equals(num.Length))
 							{
 								sTemp = mang2[g];
 							}
@@ -888,14 +885,14 @@ namespace Perfect.Utils.Lib
 						}
 						else
 						{
-							Expression = Expression + " và " + mBoCachDocSo(TempDec.Substring(0, 3));
+							Expression = Expression + " " + currencySymbol + " và " + mBoCachDocSo(TempDec.Substring(0, 3));
 						}
 					}
 					else if (TempDec.Length == 2)
 					{
 						if (TempDec[0] == '0')
 						{
-							Expression = Expression + " lẻ";
+							Expression = Expression + " " + currencySymbol + " lẻ";
 							if (TempDec[1] == '0')
 							{
 								Expression = Expression + mBoCachDocSo(TempDec[1].ToString());
@@ -1018,13 +1015,14 @@ namespace Perfect.Utils.Lib
 				return fe.Message;
 			}
 			// When the number has more than three groups, the leading groups go into pload1 and
-			// the last three go into pload2. The two parts are then joined with " lẻ ".
+			// the last three go into pload2. The two parts are then joined with " tỷ ". A group of
+			// three zeros is skipped with its scale word.
 			string[] smang = str.Split(Convert.ToChar(vn.NumberGroupSeparator));
 			int i = 0;
 			for (; i < smang.Length - 3; i++)
 			{
 				string items = smang[i];
-				if (!items.Equals("0"))
+				if (!items.Equals("000"))
 				{
 					for (int j = 0; j < items.Length; j++)
 					{
@@ -1054,7 +1052,8 @@ namespace Perfect.Utils.Lib
 					}
 					pload1 = pload1.Trim();
 					// mBoCachDocSo(int) maps the remaining group count to a scale word: 1 gives
-					// "nghìn" and 2 gives "triệu". Counts of 3 and above repeat that cycle.
+					// "nghìn" and 2 gives "triệu". Counts of 3 and above repeat that cycle, and
+					// the "tỷ" of count 3 comes from the join below.
 					pload1 = pload1 + " " + mBoCachDocSo(smang.Length - i - 1);
 				}
 			}
@@ -1064,7 +1063,7 @@ namespace Perfect.Utils.Lib
 				try
 				{
 					_items = smang[i];
-					if (!_items.Equals("0"))
+					if (!_items.Equals("000"))
 					{
 						for (int j = 0; j < _items.Length; j++)
 						{
@@ -1103,7 +1102,7 @@ namespace Perfect.Utils.Lib
 					return null;
 				}
 			}
-			Retu = pload1 + ((pload1.Equals(string.Empty)) ? " " : " lẻ ") + pload2;
+			Retu = pload1.Trim() + ((pload1.Equals(string.Empty)) ? " " : " tỷ ") + pload2;
 			Retu = Retu.Trim();
 			return Retu;
 		}
@@ -1791,7 +1790,7 @@ namespace Perfect.Utils.Lib
 			if (text.Length == 0)
 				return text;
 
-			string[] rejectMarks = { @"([áàảạãâấầậẩẫăắằặẵẳ])", @"([éèẻẹẽêếềểễệ])", @"([óòỏọõôốồổỗộơớờởợỡ])", @"([íìỉịĩ])", @"([úùủụũưứừửữự])", @"([ồýỷỵỹ])", @"([đ])" };
+			string[] rejectMarks = { @"([áàảạãâấầậẩẫăắằặẵẳ])", @"([éèẻẹẽêếềểễệ])", @"([óòỏọõôốồổỗộơớờởợỡ])", @"([íìỉịĩ])", @"([úùủụũưứừửữự])", @"([ỳýỷỵỹ])", @"([đ])" };
 			for (int i = 0; i < rejectMarks.Length; i++)
 			{
 				// Each match is replaced with the plain letter of its pattern.

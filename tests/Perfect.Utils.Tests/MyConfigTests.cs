@@ -70,6 +70,10 @@ namespace Perfect.Utils.Tests
             Assert.Null(ValueInFile("Port"));
             Assert.Equal("Tea & Rice", ValueInFile("Shop"));
             Assert.False(config.removeElement(Key("Port")));
+
+            // A file that another handle holds can't be written, and that is no success.
+            using (File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.False(config.SetValue(Key("Shop"), "Tea"));
         }
     }
 }

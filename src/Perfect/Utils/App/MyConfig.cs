@@ -174,10 +174,8 @@ namespace Perfect.Utils.App
                     this.m_xmlNode.AppendChild(xmlEl);
                 }
 
-                // SaveConfig swallows write errors, so true means the document was changed, not
-                // that the file was written.
-                SaveConfig(Doc, m_configFile);
-                return true;
+                // True only when the file was written.
+                return SaveConfig(Doc, m_configFile);
             }
             catch
             {
@@ -190,10 +188,10 @@ namespace Perfect.Utils.App
         /// </summary>
         /// <param name="mDoc">Xml对象</param>
         /// <param name="sFile">要存储的文件路径</param>
-        private void SaveConfig(XmlDocument mDoc, string sFile)
+        private bool SaveConfig(XmlDocument mDoc, string sFile)
         {
             if (m_configFile.Equals(""))
-                return;
+                return false;
 
             try
             {
@@ -204,9 +202,11 @@ namespace Perfect.Utils.App
                 mDoc.WriteTo(w);
                 w.Flush();
                 w.Close();
+                return true;
             }
             catch
             {
+                return false;
             }
         }
 
@@ -234,9 +234,8 @@ namespace Perfect.Utils.App
 
                 XmlNode n = this.m_xmlNode.SelectSingleNode(key);
                 this.m_xmlNode.RemoveChild(n);
-                SaveConfig(Doc, m_configFile);
 
-                return true;
+                return SaveConfig(Doc, m_configFile);
             }
             catch (Exception ex)
             {

@@ -99,6 +99,7 @@ namespace Perfect.Utils.UI.RoundButton.Utils.Text {
                 // this loop moves.
                 sRect.Offset(0, CharacterOffset(ct.read1, sc[i], font));
             }
+            sStrFmt.Dispose();
 
         }
 

@@ -60,6 +60,28 @@ namespace Perfect.Utils.Tests
         }
 
         [Fact]
+        public void NamesAreEscapedStylesDefinedAndDecimalsUseAPointInAnyCulture()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            DataSet set = OneTable(typeof(double), typeof(DateTime));
+            set.Tables[0].Columns[0].ColumnName = "Price & <Tax>";
+            set.Tables[0].Rows.Add(2.5, new DateTime(2024, 3, 5));
+
+            ExcelExport.exportToExcel(set, file);
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+            ns.AddNamespace("ss", "urn:schemas-microsoft-com:office:spreadsheet");
+            XmlNodeList rows = doc.SelectNodes("//ss:Row", ns);
+            Assert.Equal("Price & <Tax>", rows[0].SelectSingleNode("ss:Cell/ss:Data", ns).InnerText);
+            Assert.Equal("2.5", rows[1].SelectSingleNode("ss:Cell/ss:Data", ns).InnerText);
+            foreach (XmlAttribute id in doc.SelectNodes("//ss:Cell/@ss:StyleID", ns))
+                Assert.Single(doc.SelectNodes("/ss:Workbook/ss:Styles/ss:Style[@ss:ID='" + id.Value + "']", ns));
+            Assert.NotNull(doc.SelectSingleNode("//ss:Style[@ss:ID='3']/ss:NumberFormat/@ss:Format", ns));
+        }
+
+        [Fact]
         public void FloatCellIsNotHandled()
         {
             DataSet set = OneTable(typeof(float));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
+using System.Globalization;
 
 namespace Perfect.Utils.Excel
 {
@@ -31,6 +32,16 @@ namespace Perfect.Utils.Excel
             o.Write(" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"\n");
             o.Write(" xmlns:html=\"http://www.w3.org/TR/REC-html40\">\n");
 
+            // The styles the cells name: 1 the header row, 2 text, 3 dates, 4 whole numbers and 5
+            // decimals. Only dates need a format of their own.
+            o.Write(" <Styles>\n");
+            o.Write("  <Style ss:ID=\"1\"/>\n");
+            o.Write("  <Style ss:ID=\"2\"/>\n");
+            o.Write("  <Style ss:ID=\"3\"><NumberFormat ss:Format=\"General Date\"/></Style>\n");
+            o.Write("  <Style ss:ID=\"4\"/>\n");
+            o.Write("  <Style ss:ID=\"5\"/>\n");
+            o.Write(" </Styles>\n");
+
             // Only the first worksheet gets the header row of column names.
             o.Write(" <Worksheet ss:Name=\"Sheet" + sheetCounter + "\">\n");
             o.Write(" <Table>\n");
@@ -39,7 +50,7 @@ namespace Perfect.Utils.Excel
             for (int x = 0; x < source.Tables[0].Columns.Count; x++)
             {
                 o.Write("  <Cell ss:StyleID=\"1\"><Data ss:Type=\"String\">");
-                o.Write(source.Tables[0].Columns[x].ColumnName);
+                o.Write(source.Tables[0].Columns[x].ColumnName.Replace("&", "&amp;").Replace(">", "&gt;").Replace("<", "&lt;"));
                 o.Write("</Data></Cell>\n");
             }
 
@@ -121,7 +132,8 @@ namespace Perfect.Utils.Excel
                         case "System.Decimal":
                         case "System.Double":
                             o.Write("  <Cell ss:StyleID=\"5\"><Data ss:Type=\"Number\">");
-                            o.Write(x[y].ToString());
+                            // The format wants a '.' decimal point whatever the culture.
+                            o.Write(Convert.ToString(x[y], CultureInfo.InvariantCulture));
                             o.Write("</Data></Cell>\n");
                             break;
                         // Null values become empty text cells so later cells keep their column
@@ -133,7 +145,8 @@ namespace Perfect.Utils.Excel
                             break;
                         default:
                             // Any other value type, such as Single or Guid, stops the export with
-                            // an exception.
+                            // an exception, after the file is closed.
+                            o.Close();
                             throw (new Exception(rowType.ToString() + " not handled."));
                     }
                 }

@@ -405,9 +405,8 @@ namespace Perfect.Utils.ExcelDataReader
             {
                 // Opening read-only with FileShare.Read fails if another process has the file open
                 // for writing, which also returns null.
-                FileStream f = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                dreader = new ExcelDataReader(f);
-                f.Close();
+                using (FileStream f = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    dreader = new ExcelDataReader(f);
 
                 cboSheet.Items.Clear();
 				cboSheet.DisplayMember = "SheetName";
@@ -437,9 +436,8 @@ namespace Perfect.Utils.ExcelDataReader
 
             try
             {
-                FileStream f = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                dreader = new ExcelDataReader(f);
-                f.Close();
+                using (FileStream f = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    dreader = new ExcelDataReader(f);
             }
             catch (Exception)
             {
@@ -457,9 +455,8 @@ namespace Perfect.Utils.ExcelDataReader
 
             try
             {
-                FileStream f = new FileStream(this.m_fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                dreader = new ExcelDataReader(f);
-                f.Close();
+                using (FileStream f = new FileStream(this.m_fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    dreader = new ExcelDataReader(f);
             }
             catch (Exception)
             {

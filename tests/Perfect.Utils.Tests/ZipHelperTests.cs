@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using Perfect.Utils.Utils;
@@ -47,11 +48,26 @@ namespace Perfect.Utils.Tests
         public void ZipFilesRoundTripsThroughUnzipfile()
         {
             Directory.CreateDirectory(Path.Combine(src, "empty"));
+            File.WriteAllBytes(Path.Combine(src, "big.bin"), new byte[50000]);
             ZipHelper.ZipFiles(src, "all.zip");
             string zip = Path.Combine(src, "all.zip");
             Assert.True(File.Exists(zip));
 
-            ZipHelper.Unzipfile(zip, Path.Combine(root, "out"));
+            // Progress is each entry's own percent, so it climbs through the big file and never
+            // passes 100.
+            var percents = new List<long>();
+            ZipHelper.UnzipProcessEventHander onProcess = (sender, position) => percents.Add(position);
+            ZipHelper.UnzipProcess += onProcess;
+            try
+            {
+                ZipHelper.Unzipfile(zip, Path.Combine(root, "out"));
+            }
+            finally
+            {
+                ZipHelper.UnzipProcess -= onProcess;
+            }
+            Assert.All(percents, percent => Assert.InRange(percent, 0, 100));
+            Assert.Contains(percents, percent => percent > 0 && percent < 100);
 
             Assert.Equal("alpha", Read("out", "src", "a.txt"));
             Assert.Equal("beta", Read("out", "src", "sub", "b.txt"));
@@ -80,6 +96,23 @@ namespace Perfect.Utils.Tests
             ZipHelper.UncompressFile(zip, Path.Combine(root, "out"));
 
             Assert.Equal("alpha", Read("out", "a.txt"));
+        }
+
+        // Data/Streamed.zip was written to a pipe: a folder entry "docs/", then "docs/readme.txt",
+        // whose size its local header leaves unknown.
+        [Fact]
+        public void FolderEntriesAndEntriesOfUnknownSizeAreExtracted()
+        {
+            string zip = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Streamed.zip");
+            ZipHelper.Decompress(zip, Path.Combine(root, "d"));
+            Directory.CreateDirectory(Path.Combine(root, "u"));
+            ZipHelper.UncompressFile(zip, Path.Combine(root, "u"));
+            ZipHelper.DecompressFolder(File.ReadAllBytes(zip), Path.Combine(root, "f"));
+
+            foreach (string folder in new[] { "d", "u", "f" })
+                Assert.Equal("read me", Read(folder, "docs", "readme.txt"));
+            // Decompress and UncompressFile have let go of the archive.
+            File.Open(zip, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]

@@ -112,6 +112,10 @@ namespace Perfect.Utils.Utils
                             string filePath = GetEntryPath(folderPath, Path.Combine(folderPath, zipEntry.Name));
                             if (!Directory.Exists(Path.GetDirectoryName(filePath)))
                                 Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+                            // A folder entry, such as ZipFiles' empty-folder marker, is done once
+                            // its folder exists.
+                            if (zipEntry.IsDirectory)
+                                continue;
                             // The old file is deleted because FileMode.CreateNew fails if the file
                             // already exists.
                             if (File.Exists(filePath))
@@ -248,6 +252,7 @@ namespace Perfect.Utils.Utils
                     }
                     catch (Exception IOE)
                     {
+                        s.Close();
                         OnUnzipFail(IOE.Message);
                         return string.Empty;
                     }
@@ -261,14 +266,16 @@ namespace Perfect.Utils.Utils
                             fileStreamOut = File.Create(GetEntryPath(UnzipPath + "\\", UnzipPath + "\\" + directorName + "\\" + FileName));
                             int size = 1024 * 20;
                             byte[] data = new byte[1024 * 20];
+                            allSize = 0;
                             while (true)
                             {
                                 size = s.Read(data, 0, data.Length);
                                 allSize = allSize + size;
-                                // Progress is skipped when Size is zero or unknown, which also
-                                // avoids dividing by zero.
+                                // Progress is the percent of this entry written so far. It is
+                                // skipped when Size is zero or unknown, which also avoids dividing
+                                // by zero.
                                 if (theEntry.Size > 0)
-                                    OnUnzipProcess(allSize / theEntry.Size * 100);
+                                    OnUnzipProcess(allSize * 100 / theEntry.Size);
                                 if (size > 0)
                                 {
                                     fileStreamOut.Write(data, 0, size);
@@ -283,6 +290,9 @@ namespace Perfect.Utils.Utils
                     }
                     catch (Exception IOE)
                     {
+                        if (fileStreamOut != null)
+                            fileStreamOut.Close();
+                        s.Close();
                         OnUnzipFail(IOE.Message);
                         return string.Empty;
                     }
@@ -409,13 +419,18 @@ namespace Perfect.Utils.Utils
                 {
                     Directory.CreateDirectory(fi.DirectoryName);
                 }
+                // A folder entry ("sub/") has nothing more to write once its folder exists.
+                if (theEntry.IsDirectory)
+                {
+                    continue;
+                }
 
                 // File.Create truncates any existing file, so extraction overwrites files.
                 FileStream fs = File.Create(filePath);
                 long size = theEntry.Size;
-                // The buffer is sized to the entry's declared size. A zero-size entry gets an
-                // empty buffer, the loop ends at once, and an empty file is written.
-                byte[] data = new byte[size];
+                // The entry is copied in blocks, so a size that the header leaves unknown (-1)
+                // does no harm.
+                byte[] data = new byte[4096];
 
                 while (true)
                 {
@@ -428,6 +443,7 @@ namespace Perfect.Utils.Utils
                 }
                 fs.Close();
             }
+            zip.Close();
             DateTime endDate = DateTime.Now;
             TimeSpan timeDiff = endDate - startDate;
             string TimeDiff = timeDiff.TotalMilliseconds.ToString("0") + "毫秒";
@@ -462,11 +478,17 @@ namespace Perfect.Utils.Utils
             ZipEntry theEntry;
             while ((theEntry = zip.GetNextEntry()) != null)
             {
-                // No folders are created here, so an entry in a subfolder needs that folder to
-                // exist already. File.Create replaces existing files.
+                // Only folder entries create folders, so an entry in a subfolder needs that folder
+                // to exist already or to come as an entry first. File.Create replaces existing
+                // files.
+                if (theEntry.IsDirectory)
+                {
+                    Directory.CreateDirectory(GetEntryPath(destDir + "\\", destDir + "\\" + theEntry.Name));
+                    continue;
+                }
                 FileStream fs = File.Create(GetEntryPath(destDir + "\\", destDir + "\\" + theEntry.Name));
                 long size = theEntry.Size;
-                byte[] data = new byte[size];
+                byte[] data = new byte[4096];
                 while (true)
                 {
                     size = zip.Read(data, 0, data.Length);
@@ -478,6 +500,7 @@ namespace Perfect.Utils.Utils
                 }
                 fs.Close();
             }
+            zip.Close();
             Console.WriteLine(" 解压压缩文件成功！");
         }
     }

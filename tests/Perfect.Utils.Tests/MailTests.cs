@@ -102,7 +102,10 @@ namespace Perfect.Utils.Tests
                 Assert.Equal("application/x-issue9", attachment.ContentType);
                 Assert.Equal("issue9.p9mail", attachment.FileName);
                 Assert.Equal(100, attachment.FileSize);
-                Assert.EndsWith(Convert.ToBase64String(bytes), attachment.GetMimeMessage());
+                string mime = attachment.GetMimeMessage();
+                Assert.EndsWith(Convert.ToBase64String(bytes), mime);
+                // The headers end at the first blank line, after the disposition.
+                Assert.EndsWith("Content-Disposition:attachment;filename=\"issue9.p9mail\"", mime.Substring(0, mime.IndexOf("\r\n\r\n")));
             }
             finally
             {

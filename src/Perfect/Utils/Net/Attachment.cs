@@ -68,7 +68,6 @@ namespace Perfect.Utils.Net
             sb.Append("Content-Type:" + mContentType + ";");
             sb.Append("name=\"" + mFileName + "\"\r\n");
             sb.Append("Content-Transfer-Encoding:" + mEncodings + "\r\n");
-            sb.Append("\r\n");
             //Content-Disposition:attachment;filename="附件的名字"
             sb.Append("Content-Disposition:attachment;filename=\"" + mFileName + "\"\r\n\r\n");
             //base64编码过的附件.
@@ -86,10 +85,10 @@ namespace Perfect.Utils.Net
             {
                 RegistryKey regKey;
                 String fileContentType;
-                regKey = Registry.ClassesRoot.OpenSubKey(fileExt);
                 // For an unregistered extension, or a key with no "Content Type" value, one of
                 // these calls throws. The catch below then returns the generic binary type.
-                fileContentType = regKey.GetValue("Content Type").ToString();
+                using (regKey = Registry.ClassesRoot.OpenSubKey(fileExt))
+                    fileContentType = regKey.GetValue("Content Type").ToString();
                 if (fileContentType != String.Empty && fileContentType != null)
                     return fileContentType;
                 else

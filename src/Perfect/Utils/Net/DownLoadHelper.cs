@@ -221,7 +221,7 @@ namespace Perfect.Utils.Net
             filename = str[URL.Split('/').Length - 1];
             address = URL;//文件URL
             targetPath = targetPath + @"\" + filename;
-            _website = URL.Substring(7, URL.IndexOf("/", 7) - 7);
+            _website = new Uri(URL).Authority;
         }
         public DownLoadHelper(string URL, string TargetFolder)
         {
@@ -251,53 +251,64 @@ namespace Perfect.Utils.Net
             // Start on this instance.
             OnDownloadProcess(fileSize, current, percent, speed);
 
-            // FileMode.Create overwrites any existing file at targetPath.
-            FileStream fileStream = new FileStream(targetPath, FileMode.Create);
-            current = 0;
-            Stopwatch sh = new Stopwatch();
-            // -1 means "not yet measured". It is reported until five blocks have been read.
-            this.speed = -1;
-            int 当前已下载数据块 = 0;
-
-            while (true)
+            // The response and the file are closed however the copy ends.
+            FileStream fileStream = null;
+            try
             {
-                if (cancleFlag)
-                {
-                    OnCancleDownload("取消操作");
-                    response.GetResponseStream().Close();
-                    fileStream.Close();
-                    File.Delete(targetPath);
-                    return;
-                }
-                sh.Start();
-                byte[] data = new byte[blogSizeSet];
-                int size = response.GetResponseStream().Read(data, 0, blogSizeSet);
-                current += size;
-                if (fileSize > 0)
-                    percent = (current * 100) / fileSize;
-                // Progress is reported before the end check, so the last event carries the final
-                // byte count.
-                OnDownloadProcess(fileSize, current, percent, speed);
+                // FileMode.Create overwrites any existing file at targetPath.
+                fileStream = new FileStream(targetPath, FileMode.Create);
+                current = 0;
+                Stopwatch sh = new Stopwatch();
+                // -1 means "not yet measured". It is reported until five blocks have been read.
+                this.speed = -1;
+                int 当前已下载数据块 = 0;
 
-                // Read returns 0 only at end of stream. Shorter reads are normal and are written
-                // as they come.
-                if (size == 0)
-                    break;
-                fileStream.Write(data, 0, size);
-                sh.Stop();
-
-                当前已下载数据块++;
-                if (当前已下载数据块 >= 5)
+                while (true)
                 {
-                    // This gives bytes per second. It counts every block as a full BlogSize. For
-                    // example, 4096 * 5 bytes over 250 ms gives 81920.
-                    this.speed = (blogSizeSet * 当前已下载数据块) / (sh.ElapsedMilliseconds / 1000.0);
-                    sh.Reset();
-                    当前已下载数据块 = 0;
+                    if (cancleFlag)
+                    {
+                        OnCancleDownload("取消操作");
+                        response.GetResponseStream().Close();
+                        fileStream.Close();
+                        File.Delete(targetPath);
+                        return;
+                    }
+                    sh.Start();
+                    byte[] data = new byte[blogSizeSet];
+                    int size = response.GetResponseStream().Read(data, 0, blogSizeSet);
+                    current += size;
+                    if (fileSize > 0)
+                        percent = (current * 100) / fileSize;
+                    // Progress is reported before the end check, so the last event carries the final
+                    // byte count.
+                    OnDownloadProcess(fileSize, current, percent, speed);
+
+                    // Read returns 0 only at end of stream. Shorter reads are normal and are written
+                    // as they come.
+                    if (size == 0)
+                        break;
+                    fileStream.Write(data, 0, size);
+                    sh.Stop();
+
+                    当前已下载数据块++;
+                    if (当前已下载数据块 >= 5)
+                    {
+                        // This gives bytes per second. It counts every block as a full BlogSize. For
+                        // example, 4096 * 5 bytes over 250 ms gives 81920.
+                        this.speed = (blogSizeSet * 当前已下载数据块) / (sh.ElapsedMilliseconds / 1000.0);
+                        sh.Reset();
+                        当前已下载数据块 = 0;
+                    }
                 }
+                response.GetResponseStream().Close();
+                fileStream.Close();
             }
-            response.GetResponseStream().Close();
-            fileStream.Close();
+            finally
+            {
+                response.Close();
+                if (fileStream != null)
+                    fileStream.Close();
+            }
 
             // This check runs again in case the flag was set during the last read. The file is
             // then removed instead of reported complete.

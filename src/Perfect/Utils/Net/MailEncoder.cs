@@ -102,11 +102,13 @@ namespace Perfect.Utils.Net
                 else
                 {
                     // Characters above 126, control characters other than tab, and '=' are written
-                    // as hex of their bytes in the given charset.
+                    // as hex of their bytes in the given charset; a surrogate pair is encoded whole.
                     if (c > 126 || (c < 32 && c != 9) || c == 61)
                     {
                         byte[] bar = new byte[10];
-                        int nBytes = enc.GetBytes(c.ToString(), 0, 1, bar, 0);
+                        int nChars = char.IsSurrogatePair(s, i) ? 2 : 1;
+                        int nBytes = enc.GetBytes(s, i, nChars, bar, 0);
+                        i = i + nChars - 1;
 
                         for (int j = 0; j < nBytes; j++)
                         {

@@ -162,27 +162,34 @@ namespace Perfect.Utils.Utils
             // The archive is created after GetAllDirs has listed the folder, so the new archive is
             // not in its own list, even though it is written inside inputFolderPath.
             ICSharpCode.SharpZipLib.Zip.ZipOutputStream ZipOut = new ZipOutputStream(File.Create(sOutPath));
-            ZipOut.SetLevel(9); //声明压缩质量9最好
-            FileStream fileStream; //文件流
-            byte[] data; 
-            foreach (string dir in arrPath)
+            // The archive is closed even when a file can't be read.
+            try
             {
-                // Entry names keep the input folder's own name. For input "C:\data\proj", the
-                // parent "C:\data" gives 7+1=8, so "C:\data\proj\a.txt" becomes "proj\a.txt".
-                ICSharpCode.SharpZipLib.Zip.ZipEntry entry = new ZipEntry(dir.Remove(0, outPathLength)); //创建压缩实体，并设置相对路径，删除不需要的文件夹
-                ZipOut.PutNextEntry(entry);
-                // A path ending in "/" marks an empty folder. It gets a header but no data.
-                if (!dir.EndsWith(@"/"))
+                ZipOut.SetLevel(9); //声明压缩质量9最好
+                FileStream fileStream; //文件流
+                byte[] data; 
+                foreach (string dir in arrPath)
                 {
-                    fileStream = File.OpenRead(@dir);
-                    data = new byte[fileStream.Length];
-                    fileStream.Read(data, 0, data.Length);
-                    fileStream.Close();
-                    ZipOut.Write(data, 0, data.Length);
+                    // Entry names keep the input folder's own name. For input "C:\data\proj", the
+                    // parent "C:\data" gives 7+1=8, so "C:\data\proj\a.txt" becomes "proj\a.txt".
+                    ICSharpCode.SharpZipLib.Zip.ZipEntry entry = new ZipEntry(dir.Remove(0, outPathLength)); //创建压缩实体，并设置相对路径，删除不需要的文件夹
+                    ZipOut.PutNextEntry(entry);
+                    // A path ending in "/" marks an empty folder. It gets a header but no data.
+                    if (!dir.EndsWith(@"/"))
+                    {
+                        fileStream = File.OpenRead(@dir);
+                        data = new byte[fileStream.Length];
+                        fileStream.Read(data, 0, data.Length);
+                        fileStream.Close();
+                        ZipOut.Write(data, 0, data.Length);
+                    }
                 }
+                ZipOut.Finish(); //写入压缩文件
             }
-            ZipOut.Finish(); //写入压缩文件
-            ZipOut.Close(); //关闭
+            finally
+            {
+                ZipOut.Close(); //关闭
+            }
         }
 
 

@@ -23,6 +23,9 @@ namespace Perfect.Utils.Tests
         [InlineData("1000000", "Một triệu VND")]
         [InlineData("1000000005", "Một tỷ không trăm  lẻ Năm VND")]
         [InlineData("2000000000000", "Hai nghìn tỷ VND")]
+        [InlineData("0", "Không VND")]
+        [InlineData("1000.00", "Một nghìn VND")]
+        [InlineData("12.05", "Mười Hai VND lẻ Năm")]
         public void ToTextSpellsVndInVietnamese(string amount, string words)
         {
             Assert.Equal(words, MyLib.ToText(amount));

@@ -864,7 +864,8 @@ namespace Perfect.Utils.Lib
 			if (currency == "VND")
 			{
 				Expression = mBoCachDocSo(Temp[0]);
-				if (Temp.Length > 1)
+				// A fraction of zeros only, such as the .00 of a decimal amount, is not read.
+				if (Temp.Length > 1 && Temp[1].Trim('0').Length > 0)
 				{
 					string TempDec = Temp[1];
 					// Only the first three fractional digits are ever spelled out. Any further
@@ -880,7 +881,7 @@ namespace Perfect.Utils.Lib
 							}
 							else
 							{
-								Expression = Expression + mBoCachDocSo(TempDec.Substring(1, 2));
+								Expression = Expression + " " + mBoCachDocSo(TempDec.Substring(1, 2));
 							}
 						}
 						else
@@ -899,7 +900,7 @@ namespace Perfect.Utils.Lib
 							}
 							else
 							{
-								Expression = Expression + mBoCachDocSo(TempDec.Substring(1, 1));
+								Expression = Expression + " " + mBoCachDocSo(TempDec.Substring(1, 1));
 							}
 						}
 						else
@@ -928,7 +929,7 @@ namespace Perfect.Utils.Lib
 			else
 			{
 				Expression = mBoCachDocSo(Temp[0]);
-				if (Temp.Length > 1)
+				if (Temp.Length > 1 && Temp[1].Trim('0').Length > 0)
 				{
 					string TempDec = Temp[1];
 					if (TempDec.Length >= 3)
@@ -942,7 +943,7 @@ namespace Perfect.Utils.Lib
 							}
 							else
 							{
-								Expression = Expression + mBoCachDocSo(TempDec.Substring(1, 2));
+								Expression = Expression + " " + mBoCachDocSo(TempDec.Substring(1, 2));
 							}
 						}
 						else
@@ -961,7 +962,7 @@ namespace Perfect.Utils.Lib
 							}
 							else
 							{
-								Expression = Expression + mBoCachDocSo(TempDec.Substring(1, 1));
+								Expression = Expression + " " + mBoCachDocSo(TempDec.Substring(1, 1));
 							}
 						}
 						else
@@ -1000,7 +1001,7 @@ namespace Perfect.Utils.Lib
 				// separator, so each element of the split below is one group of up to three
 				// digits. Long.MaxValue caps the range. On failure the exception message is
 				// returned in place of words.
-				str = Convert.ToInt64(str).ToString("##,##,##,##");
+				str = Convert.ToInt64(str).ToString("#,##0");
 			}
 			catch (ArgumentException ae)
 			{

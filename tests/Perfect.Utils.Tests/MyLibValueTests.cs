@@ -78,6 +78,7 @@ namespace Perfect.Utils.Tests
             Assert.Equal(new DateTime(2024, 3, 5), MyLib.ToDate("05/03/2024"));
             DateTime before = DateTime.Now;
             Assert.InRange(MyLib.ToDate("31/04/2024"), before, DateTime.Now);
+            Assert.InRange(MyLib.ToDate("00/00/0000"), before, DateTime.Now);
             Assert.InRange(MyLib.ToDate(null), before, DateTime.Now);
         }
 

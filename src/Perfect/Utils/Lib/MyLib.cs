@@ -1497,14 +1497,14 @@ namespace Perfect.Utils.Lib
 				if (!IsNumeric(vTemp[0]) | !IsNumeric(vTemp[1]) | !IsNumeric(vTemp[2]))
 					return false;
 				i = Convert.ToInt32(vTemp[2]);
-				if (i < 0)
+				if (i < 1)
 					return false;
 				i = Convert.ToInt32(vTemp[1]);
 				int j = i;
-				if (i < 0 | i > 12)
+				if (i < 1 | i > 12)
 					return false;
 				i = Convert.ToInt32(vTemp[0]);
-				if (i < 0 | i > 31)
+				if (i < 1 | i > 31)
 					return false;
 				if (j <= 7 & j % 2 == 0 & i > 30)
 					return false;
@@ -1588,8 +1588,6 @@ namespace Perfect.Utils.Lib
 				{
 					string[] vTemp = new string[] { "", "", "" };
 					vTemp = s.Split('/');
-					// IsDate allows a day or month of 0, which this DateTime constructor rejects
-					// with an exception.
 					vReturn = new DateTime(int.Parse(vTemp[2]), int.Parse(vTemp[1]), int.Parse(vTemp[0]));
 				}
 			}

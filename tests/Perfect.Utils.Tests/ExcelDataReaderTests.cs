@@ -33,6 +33,7 @@ namespace Perfect.Utils.Tests
             // Text, a whole number, a decimal, =B1*2, =A1&"!" and 3.14159.
             Assert.Equal(new object[] { "Name", "3", "1.25", "6", "Name!", "3.14" }, book.Tables["Data"].Rows[0].ItemArray);
             DataTable other = book.Tables["Other"];
+            Assert.Equal(3, other.Rows.Count);
             Assert.Equal(new object[] { "Second", DBNull.Value }, other.Rows[0].ItemArray);
             // 42, =A2/8 and =UPPER(A1).
             Assert.Equal(new object[] { "42", "5.25" }, other.Rows[1].ItemArray);

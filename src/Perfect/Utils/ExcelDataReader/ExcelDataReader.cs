@@ -270,9 +270,10 @@ namespace Perfect.Utils.ExcelDataReader
 
                 //Read All Rows
                 mSheet.BeginLoadData();
-                // Adds nDims + 1 rows so sheet row numbers index rows directly: a last row of 10
-                // gives rows 0 to 10, leading empty rows included.
-                for (int i = 0; i <= (long)nDims; i++) mSheet.Rows.Add(mSheet.NewRow());
+                // nDims is one past the last used row, so adding nDims rows lets sheet row numbers
+                // index rows directly: a last used row of 10 gives rows 0 to 10, leading empty
+                // rows included.
+                for (int i = 0; i < (long)nDims; i++) mSheet.Rows.Add(mSheet.NewRow());
 
                 uint[] Offsets = mROW.GetRowOffsets();
                 for (int i = 0; i < Offsets.Length; i++)
@@ -307,7 +308,7 @@ namespace Perfect.Utils.ExcelDataReader
                         if (cellData.GetColumn() >= nColumns)
                             continue;
 
-                        if (cellData.GetRow() > nDims)
+                        if (cellData.GetRow() >= nDims)
                             continue;
 
                         switch (cellData.GetRecordId())

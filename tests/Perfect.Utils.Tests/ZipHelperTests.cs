@@ -128,6 +128,7 @@ namespace Perfect.Utils.Tests
             Directory.CreateDirectory(target);
 
             Assert.Throws<IOException>(() => ZipHelper.Decompress(zip, target));
+            File.Open(zip, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
 
             string failure = null;
             ZipHelper.UnzipFailEventHander onFail = (sender, message) => failure = message;

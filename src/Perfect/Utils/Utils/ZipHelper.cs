@@ -416,41 +416,47 @@ namespace Perfect.Utils.Utils
         {
             DateTime startDate = DateTime.Now;
             ZipInputStream zip = new ZipInputStream(File.OpenRead(zipFile));
-            ZipEntry theEntry;
-            while ((theEntry = zip.GetNextEntry()) != null)
+            try
             {
-                string filePath = GetEntryPath(destDir, Path.Combine(destDir, theEntry.Name));
-                FileInfo fi = new FileInfo(filePath);
-
-                if (!Directory.Exists(fi.DirectoryName))
+                ZipEntry theEntry;
+                while ((theEntry = zip.GetNextEntry()) != null)
                 {
-                    Directory.CreateDirectory(fi.DirectoryName);
-                }
-                // A folder entry ("sub/") has nothing more to write once its folder exists.
-                if (theEntry.IsDirectory)
-                {
-                    continue;
-                }
+                    string filePath = GetEntryPath(destDir, Path.Combine(destDir, theEntry.Name));
+                    FileInfo fi = new FileInfo(filePath);
 
-                // File.Create truncates any existing file, so extraction overwrites files.
-                FileStream fs = File.Create(filePath);
-                long size = theEntry.Size;
-                // The entry is copied in blocks, so a size that the header leaves unknown (-1)
-                // does no harm.
-                byte[] data = new byte[4096];
-
-                while (true)
-                {
-                    size = zip.Read(data, 0, data.Length);
-                    if (size <= 0)
+                    if (!Directory.Exists(fi.DirectoryName))
                     {
-                        break;
+                        Directory.CreateDirectory(fi.DirectoryName);
                     }
-                    fs.Write(data, 0, (int)size);
+                    // A folder entry ("sub/") has nothing more to write once its folder exists.
+                    if (theEntry.IsDirectory)
+                    {
+                        continue;
+                    }
+
+                    // File.Create truncates any existing file, so extraction overwrites files.
+                    FileStream fs = File.Create(filePath);
+                    long size = theEntry.Size;
+                    // The entry is copied in blocks, so a size that the header leaves unknown
+                    // (-1) does no harm.
+                    byte[] data = new byte[4096];
+
+                    while (true)
+                    {
+                        size = zip.Read(data, 0, data.Length);
+                        if (size <= 0)
+                        {
+                            break;
+                        }
+                        fs.Write(data, 0, (int)size);
+                    }
+                    fs.Close();
                 }
-                fs.Close();
             }
-            zip.Close();
+            finally
+            {
+                zip.Close();
+            }
             DateTime endDate = DateTime.Now;
             TimeSpan timeDiff = endDate - startDate;
             string TimeDiff = timeDiff.TotalMilliseconds.ToString("0") + "毫秒";
@@ -482,32 +488,38 @@ namespace Perfect.Utils.Utils
         public static void UncompressFile(string zipFile, string destDir)
         {
             ZipInputStream zip = new ZipInputStream(File.OpenRead(zipFile));
-            ZipEntry theEntry;
-            while ((theEntry = zip.GetNextEntry()) != null)
+            try
             {
-                // Only folder entries create folders, so an entry in a subfolder needs that folder
-                // to exist already or to come as an entry first. File.Create replaces existing
-                // files.
-                if (theEntry.IsDirectory)
+                ZipEntry theEntry;
+                while ((theEntry = zip.GetNextEntry()) != null)
                 {
-                    Directory.CreateDirectory(GetEntryPath(destDir + "\\", destDir + "\\" + theEntry.Name));
-                    continue;
-                }
-                FileStream fs = File.Create(GetEntryPath(destDir + "\\", destDir + "\\" + theEntry.Name));
-                long size = theEntry.Size;
-                byte[] data = new byte[4096];
-                while (true)
-                {
-                    size = zip.Read(data, 0, data.Length);
-                    if (size <= 0)
+                    // Only folder entries create folders, so an entry in a subfolder needs that
+                    // folder to exist already or to come as an entry first. File.Create replaces
+                    // existing files.
+                    if (theEntry.IsDirectory)
                     {
-                        break;
+                        Directory.CreateDirectory(GetEntryPath(destDir + "\\", destDir + "\\" + theEntry.Name));
+                        continue;
                     }
-                    fs.Write(data, 0, (int)size);
+                    FileStream fs = File.Create(GetEntryPath(destDir + "\\", destDir + "\\" + theEntry.Name));
+                    long size = theEntry.Size;
+                    byte[] data = new byte[4096];
+                    while (true)
+                    {
+                        size = zip.Read(data, 0, data.Length);
+                        if (size <= 0)
+                        {
+                            break;
+                        }
+                        fs.Write(data, 0, (int)size);
+                    }
+                    fs.Close();
                 }
-                fs.Close();
             }
-            zip.Close();
+            finally
+            {
+                zip.Close();
+            }
             Console.WriteLine(" 解压压缩文件成功！");
         }
     }

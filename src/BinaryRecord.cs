@@ -12,16 +12,16 @@ internal class BinaryRecord
     /// <summary>
     /// The bytes that hold the record, shared with the records around it.
     /// </summary>
-    internal readonly byte[] ew;
+    internal readonly byte[] buffer;
     /// <summary>
-    /// Offset of the content in ew, just past the header.
+    /// Offset of the content in buffer, just past the header.
     /// </summary>
-    internal readonly int ex;
+    internal readonly int contentOffset;
 
     internal BinaryRecord(byte[] data, uint offset)
     {
-        ew = data;
-        ex = (int)offset + 4;
+        buffer = data;
+        contentOffset = (int)offset + 4;
     }
 
     internal BinaryRecord(byte[] data) : this(data, 0u)
@@ -31,7 +31,7 @@ internal class BinaryRecord
     /// <summary>
     /// Returns the record at the offset as the class for its id, or as a plain BinaryRecord.
     /// </summary>
-    public static BinaryRecord ey(byte[] data, uint offset)
+    public static BinaryRecord GetRecord(byte[] data, uint offset)
     {
         switch ((RecordId)BitConverter.ToUInt16(data, (int)offset))
         {
@@ -43,44 +43,44 @@ internal class BinaryRecord
             case RecordId.EOF:
                 return new EofRecord(data, offset);
             case RecordId.INTERFACEHDR:
-                return new ExtraRecord(data, offset);
+                return new InterfaceHdrRecord(data, offset);
             case RecordId.CODEPAGE:
                 return new CodePageRecord(data, offset);
             case RecordId.BOUNDSHEET:
-                return new NameRecord(data, offset);
+                return new BoundSheetRecord(data, offset);
             case RecordId.SST:
-                return new FileHeaderRecord(data, offset);
+                return new SstRecord(data, offset);
             case RecordId.CONTINUE:
-                return new SheetProtectionRecord(data, offset);
+                return new ContinueRecord(data, offset);
             case RecordId.WINDOW1:
-                return new HeaderRecord(data, offset);
+                return new Window1Record(data, offset);
             case RecordId.INDEX:
-                return new DimensionsRecord(data, offset);
+                return new IndexRecord(data, offset);
             case RecordId.DIMENSIONS:
-                return new ColumnInfoRecord(data, offset);
+                return new DimensionsRecord(data, offset);
             case RecordId.DBCELL:
-                return new FormulaRecord(data, offset);
+                return new DbCellRecord(data, offset);
             case RecordId.ROW:
-                return new SharedFormulaRecord(data, offset);
+                return new RowRecord(data, offset);
             case RecordId.BLANK:
                 return new CellRecord(data, offset);
             case RecordId.INTEGER:
-                return new LabelRecord(data, offset);
+                return new IntegerRecord(data, offset);
             case RecordId.NUMBER:
                 return new NumberRecord(data, offset);
             case RecordId.RK:
-                return new ArrayFormulaRecord(data, offset);
+                return new RkRecord(data, offset);
             case RecordId.LABEL:
             case RecordId.RSTRING:
-                return new BoolErrRecord(data, offset);
+                return new LabelRecord(data, offset);
             case RecordId.LABELSST:
-                return new SstIndexRecord(data, offset);
+                return new LabelSstRecord(data, offset);
             case RecordId.MULRK:
                 return new MulRkRecord(data, offset);
             case RecordId.BOOLERR:
-                return new FlagRecord(data, offset);
+                return new BoolErrRecord(data, offset);
             case RecordId.FORMULA:
-                return new ValueRecord(data, offset);
+                return new FormulaRecord(data, offset);
             case RecordId.STRING:
                 return new StringRecord(data, offset);
             default:
@@ -104,7 +104,7 @@ internal class BinaryRecord
 
     public RecordId GetRecordId()
     {
-        return (RecordId)BitConverter.ToUInt16(ew, ex - 4);
+        return (RecordId)BitConverter.ToUInt16(buffer, contentOffset - 4);
     }
 
     /// <summary>
@@ -112,60 +112,61 @@ internal class BinaryRecord
     /// </summary>
     public int GetSize()
     {
-        return 4 + ez();
+        return 4 + GetContentSize();
     }
 
     /// <summary>
-    /// Offset of the content in ew; adding ez() gives the offset of the next record.
+    /// Offset of the content in buffer; adding GetContentSize() gives the offset of the next
+    /// record.
     /// </summary>
-    public int aag()
+    public int GetContentOffset()
     {
-        return ex;
+        return contentOffset;
     }
 
     /// <summary>
     /// Length of the content, from the header.
     /// </summary>
-    public int ez()
+    public int GetContentSize()
     {
-        return BitConverter.ToUInt16(ew, ex - 2);
+        return BitConverter.ToUInt16(buffer, contentOffset - 2);
     }
 
     /// <summary>
-    /// Offset of the record's header in ew.
+    /// Offset of the record's header in buffer.
     /// </summary>
-    public int aai()
+    public int GetOffset()
     {
-        return ex - 4;
+        return contentOffset - 4;
     }
 
-    public byte ey(int n)
+    public byte ReadByte(int n)
     {
-        return ew[ex + n];
+        return buffer[contentOffset + n];
     }
 
-    public ushort aaj(int n)
+    public ushort ReadUInt16(int n)
     {
-        return BitConverter.ToUInt16(ew, ex + n);
+        return BitConverter.ToUInt16(buffer, contentOffset + n);
     }
 
-    public uint aak(int n)
+    public uint ReadUInt32(int n)
     {
-        return BitConverter.ToUInt32(ew, ex + n);
+        return BitConverter.ToUInt32(buffer, contentOffset + n);
     }
 
-    public long aao(int n)
+    public long ReadInt64(int n)
     {
-        return BitConverter.ToInt64(ew, ex + n);
+        return BitConverter.ToInt64(buffer, contentOffset + n);
     }
 
     /// <summary>
     /// A copy of count content bytes from n.
     /// </summary>
-    public byte[] ey(int n, int count)
+    public byte[] ReadBytes(int n, int count)
     {
         byte[] bytes = new byte[count];
-        Buffer.BlockCopy(ew, ex + n, bytes, 0, count);
+        Buffer.BlockCopy(buffer, contentOffset + n, bytes, 0, count);
         return bytes;
     }
 }

@@ -13,11 +13,11 @@ internal sealed class BofRecord : BinaryRecord
 
     public ushort GetVersion()
     {
-        return aaj(0);
+        return ReadUInt16(0);
     }
 
     public BofType GetBofType()
     {
-        return (BofType)aaj(2);
+        return (BofType)ReadUInt16(2);
     }
 }

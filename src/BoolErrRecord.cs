@@ -1,21 +1,32 @@
 /// <summary>
-/// LABEL or RSTRING: a cell holding its own BIFF8 text.
+/// BOOLERR: a cell holding a boolean or an error code.
 /// </summary>
 internal sealed class BoolErrRecord : CellRecord
 {
-    internal BoolErrRecord(byte[] data, uint offset) : base(data, offset)
-    {
-    }
-
     internal BoolErrRecord(byte[] data) : this(data, 0u)
     {
     }
 
-    /// <summary>
-    /// Offset 6 is the length in characters and 8 the flags; bit 0 set means two bytes a character.
-    /// </summary>
-    public string GetText()
+    internal BoolErrRecord(byte[] data, uint offset) : base(data, offset)
     {
-        return GetChars(ew, ex + 9, aaj(6), (ey(8) & 1) != 0);
+    }
+
+    /// <summary>
+    /// Byte 6 is cast without a range check. GetBoolValue is true exactly when this same byte is
+    /// nonzero.
+    /// </summary>
+    public ErrorCode GetErrorCode()
+    {
+        return (ErrorCode)ReadByte(6);
+    }
+
+    public bool GetBoolValue()
+    {
+        return ReadByte(6) != 0;
+    }
+
+    public bool IsError()
+    {
+        return ReadByte(7) != 0;
     }
 }

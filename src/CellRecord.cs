@@ -13,11 +13,11 @@ internal class CellRecord : BinaryRecord
 
     public ushort GetRow()
     {
-        return aaj(0);
+        return ReadUInt16(0);
     }
 
     public ushort GetColumn()
     {
-        return aaj(2);
+        return ReadUInt16(2);
     }
 }

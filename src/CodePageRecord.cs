@@ -13,6 +13,6 @@ internal sealed class CodePageRecord : BinaryRecord
 
     public ushort GetCodePage()
     {
-        return aaj(0);
+        return ReadUInt16(0);
     }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// INDEX: the sheet's row range and the offsets of its DBCELL records.
+/// DIMENSIONS: the used range of a sheet.
 /// </summary>
 internal sealed class DimensionsRecord : BinaryRecord
 {
@@ -12,7 +12,7 @@ internal sealed class DimensionsRecord : BinaryRecord
     }
 
     /// <summary>
-    /// BIFF8 rows take four bytes, earlier versions two.
+    /// BIFF8 rows take four bytes, earlier versions two, so the columns come later.
     /// </summary>
     private bool biff8 = true;
 
@@ -21,30 +21,11 @@ internal sealed class DimensionsRecord : BinaryRecord
         biff8 = value;
     }
 
-    public uint GetFirstRow()
-    {
-        return biff8 ? aak(4) : aaj(4);
-    }
-
     /// <summary>
-    /// One past the last row that is used.
+    /// One past the last column that is used.
     /// </summary>
-    public uint GetLastRow()
+    public ushort GetLastColumn()
     {
-        return biff8 ? aak(8) : aaj(6);
-    }
-
-    /// <summary>
-    /// Stream offsets of the DBCELL records, four bytes each after the fixed fields.
-    /// </summary>
-    public uint[] GetRowOffsets()
-    {
-        int start = biff8 ? 16 : 12;
-        uint[] offsets = new uint[(ez() - start) / 4];
-        for (int i = 0; i < offsets.Length; i++)
-        {
-            offsets[i] = aak(start + i * 4);
-        }
-        return offsets;
+        return biff8 ? ReadUInt16(10) : ReadUInt16(6);
     }
 }

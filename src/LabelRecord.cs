@@ -1,5 +1,5 @@
 /// <summary>
-/// INTEGER: a cell holding an unsigned 16-bit whole number.
+/// LABEL or RSTRING: a cell holding its own BIFF8 text.
 /// </summary>
 internal sealed class LabelRecord : CellRecord
 {
@@ -11,8 +11,11 @@ internal sealed class LabelRecord : CellRecord
     {
     }
 
-    public ushort GetIntValue()
+    /// <summary>
+    /// Offset 6 is the length in characters and 8 the flags; bit 0 set means two bytes a character.
+    /// </summary>
+    public string GetText()
     {
-        return aaj(6);
+        return GetChars(buffer, contentOffset + 9, ReadUInt16(6), (ReadByte(8) & 1) != 0);
     }
 }

@@ -16,7 +16,7 @@ internal sealed class MulRkRecord : CellRecord
     /// </summary>
     public ushort GetLastColumn()
     {
-        return aaj(ez() - 2);
+        return ReadUInt16(GetContentSize() - 2);
     }
 
     /// <summary>
@@ -24,6 +24,6 @@ internal sealed class MulRkRecord : CellRecord
     /// </summary>
     public double GetRkValue(int column)
     {
-        return ArrayFormulaRecord.ToDouble(aak(4 + (column - GetColumn()) * 6 + 2));
+        return RkRecord.ToDouble(ReadUInt32(4 + (column - GetColumn()) * 6 + 2));
     }
 }

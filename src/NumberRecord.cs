@@ -19,6 +19,6 @@ internal class NumberRecord : CellRecord
 
     public double GetNumber()
     {
-        return BitConverter.Int64BitsToDouble(aao(6));
+        return BitConverter.Int64BitsToDouble(ReadInt64(6));
     }
 }

@@ -13,48 +13,48 @@ internal sealed class RecordSet
     /// Plain holder with no checks: setters overwrite, and single records stay null until set, so
     /// callers must handle null.
     /// </summary>
-    private ExtraRecord header;
-    private BinaryRecord nameRecord;
+    private InterfaceHdrRecord interfaceHdr;
+    private BinaryRecord mms;
     private BinaryRecord dataRecord;
-    private CodePageRecord indexRecord;
+    private CodePageRecord codePage;
     private BinaryRecord stringRecord;
-    private BinaryRecord valueRecord;
+    private BinaryRecord country;
     private CodePageRecord keyIndex;
-    private FileHeaderRecord metadata;
-    private BinaryRecord extraRecord;
+    private SstRecord sst;
+    private BinaryRecord extSst;
     /// <summary>
     /// The lists are created here and never replaced. Getters hand out these same instances, so
     /// callers fill them in place and every holder sees the changes. They are never null, unlike
     /// the single-record fields above.
     /// </summary>
-    private List<BinaryRecord> primaryRecords = new List<BinaryRecord>();
-    private List<BinaryRecord> secondaryRecords = new List<BinaryRecord>();
-    private List<BinaryRecord> tertiaryRecords = new List<BinaryRecord>();
+    private List<BinaryRecord> fonts = new List<BinaryRecord>();
+    private List<BinaryRecord> formats = new List<BinaryRecord>();
+    private List<BinaryRecord> extendedFormats = new List<BinaryRecord>();
     private List<BinaryRecord> quaternaryRecords = new List<BinaryRecord>();
-    private List<NameRecord> nameEntries = new List<NameRecord>();
+    private List<BoundSheetRecord> sheets = new List<BoundSheetRecord>();
 
     public RecordSet()
     {
     }
 
-    public ExtraRecord GetHeader()
+    public InterfaceHdrRecord GetInterfaceHdr()
     {
-        return header;
+        return interfaceHdr;
     }
 
-    public void SetHeader(ExtraRecord value)
+    public void SetInterfaceHdr(InterfaceHdrRecord value)
     {
-        header = value;
+        interfaceHdr = value;
     }
 
-    public BinaryRecord GetNameRecord()
+    public BinaryRecord GetMms()
     {
-        return nameRecord;
+        return mms;
     }
 
-    public void SetNameRecord(BinaryRecord value)
+    public void SetMms(BinaryRecord value)
     {
-        nameRecord = value;
+        mms = value;
     }
 
     public BinaryRecord GetDataRecord()
@@ -67,14 +67,14 @@ internal sealed class RecordSet
         dataRecord = value;
     }
 
-    public CodePageRecord GetIndexRecord()
+    public CodePageRecord GetCodePage()
     {
-        return indexRecord;
+        return codePage;
     }
 
-    public void SetIndexRecord(CodePageRecord value)
+    public void SetCodePage(CodePageRecord value)
     {
-        indexRecord = value;
+        codePage = value;
     }
 
     public BinaryRecord GetStringRecord()
@@ -87,14 +87,14 @@ internal sealed class RecordSet
         stringRecord = value;
     }
 
-    public BinaryRecord GetValueRecord()
+    public BinaryRecord GetCountry()
     {
-        return valueRecord;
+        return country;
     }
 
-    public void SetValueRecord(BinaryRecord value)
+    public void SetCountry(BinaryRecord value)
     {
-        valueRecord = value;
+        country = value;
     }
 
     public CodePageRecord GetKeyIndex()
@@ -107,19 +107,19 @@ internal sealed class RecordSet
         keyIndex = value;
     }
 
-    public List<BinaryRecord> GetPrimaryRecords()
+    public List<BinaryRecord> GetFonts()
     {
-        return primaryRecords;
+        return fonts;
     }
 
-    public List<BinaryRecord> GetSecondaryRecords()
+    public List<BinaryRecord> GetFormats()
     {
-        return secondaryRecords;
+        return formats;
     }
 
-    public List<BinaryRecord> GetTertiaryRecords()
+    public List<BinaryRecord> GetExtendedFormats()
     {
-        return tertiaryRecords;
+        return extendedFormats;
     }
 
     public List<BinaryRecord> GetQuaternaryRecords()
@@ -127,28 +127,28 @@ internal sealed class RecordSet
         return quaternaryRecords;
     }
 
-    public List<NameRecord> GetNameEntries()
+    public List<BoundSheetRecord> GetSheets()
     {
-        return nameEntries;
+        return sheets;
     }
 
-    public FileHeaderRecord GetMetadata()
+    public SstRecord GetSst()
     {
-        return metadata;
+        return sst;
     }
 
-    public void SetMetadata(FileHeaderRecord value)
+    public void SetSst(SstRecord value)
     {
-        metadata = value;
+        sst = value;
     }
 
-    public BinaryRecord GetExtraRecord()
+    public BinaryRecord GetExtSst()
     {
-        return extraRecord;
+        return extSst;
     }
 
-    public void SetExtraRecord(BinaryRecord value)
+    public void SetExtSst(BinaryRecord value)
     {
-        extraRecord = value;
+        extSst = value;
     }
 }

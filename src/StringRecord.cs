@@ -34,17 +34,17 @@ internal sealed class StringRecord : BinaryRecord
 
     public ushort GetLength()
     {
-        return aaj(0);
+        return ReadUInt16(0);
     }
 
     /// <summary>
     /// GetLength counts characters, not bytes. A multi-byte encoding reads twice as many bytes,
-    /// starting one byte later: length 4 reads 8 bytes from ex + 3, unless bit 0 of the flags byte
-    /// at ex + 2 is clear, which stores one byte a character.
+    /// starting one byte later: length 4 reads 8 bytes from contentOffset + 3, unless bit 0 of the
+    /// flags byte at contentOffset + 2 is clear, which stores one byte a character.
     /// </summary>
     public string GetText()
     {
-        if (!encoding.IsSingleByte && (ey(2) & 1) == 0) return GetChars(ew, ex + 3, GetLength(), false);
-        return encoding.GetString(ew, ex + (encoding.IsSingleByte ? 2 : 3), GetLength() * (encoding.IsSingleByte ? 1 : 2));
+        if (!encoding.IsSingleByte && (ReadByte(2) & 1) == 0) return GetChars(buffer, contentOffset + 3, GetLength(), false);
+        return encoding.GetString(buffer, contentOffset + (encoding.IsSingleByte ? 2 : 3), GetLength() * (encoding.IsSingleByte ? 1 : 2));
     }
 }

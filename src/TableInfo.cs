@@ -5,7 +5,7 @@ using System.Data;
 #endregion
 
 /// <summary>
-/// Describes one table read from a name entry and the records that belong to it.
+/// Describes one table read from a BOUNDSHEET record and the records that belong to it.
 /// </summary>
 internal sealed class TableInfo
 {
@@ -20,21 +20,21 @@ internal sealed class TableInfo
     private CodePageRecord uniqueKey;
     private CodePageRecord checkKey;
     private BinaryRecord dataPage;
-    private ColumnInfoRecord extraInfo;
+    private DimensionsRecord dimensions;
     private BinaryRecord auxPage;
     private string tableName = string.Empty;
 
     /// <summary>
-    /// Name and id are copied once. Set the name record's encoding and unicode flag before
+    /// Name and id are copied once. Set the sheet record's encoding and BIFF8 flag before
     /// constructing, because later changes never reach tableName. A null record throws
     /// NullReferenceException.
     /// </summary>
-    public TableInfo(int id, NameRecord nameRecord)
+    public TableInfo(int id, BoundSheetRecord sheetRecord)
     {
         tableId = id;
-        tableName = nameRecord.GetName();
-        // offset holds the value returned by GetId.
-        offset = nameRecord.GetId();
+        tableName = sheetRecord.GetName();
+        // offset holds the value returned by GetStreamPosition.
+        offset = sheetRecord.GetStreamPosition();
     }
 
     public string GetTableName()
@@ -112,14 +112,14 @@ internal sealed class TableInfo
         dataPage = value;
     }
 
-    public ColumnInfoRecord GetExtraInfo()
+    public DimensionsRecord GetDimensions()
     {
-        return extraInfo;
+        return dimensions;
     }
 
-    public void SetExtraInfo(ColumnInfoRecord value)
+    public void SetDimensions(DimensionsRecord value)
     {
-        extraInfo = value;
+        dimensions = value;
     }
 
     public BinaryRecord GetAuxPage()

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 namespace Perfect.Utils.ExcelDataReader
 {
-    using Core;
     using Perfect.Utils.ExcelDataReader.Core;
 
     /// <summary>
@@ -50,14 +49,14 @@ namespace Perfect.Utils.ExcelDataReader
             this.m_fileStream = file;
             this.m_container = WorkbookContainer.Load(this.m_fileStream);
 
-            EntryFinder m_Reader = new EntryFinder(this.m_container);
+            EntryFinder mFinder = new EntryFinder(this.m_container);
             // The workbook stream is looked up under both spellings; without it the file cannot be
             // read.
-            DirectoryEntry m_Excel = m_Reader.FindEntry("Workbook");
-            if (m_Excel == null) m_Excel = m_Reader.FindEntry("WORKBOOK");
-            if (m_Excel == null) throw new System.IO.FileNotFoundException("Workbook stream not found!");
-            if (m_Excel.GetEntryKind() != EntryKind.WORKBOOK) throw new System.FormatException("Excel Workbook stream format is error!");
-            this.m_reader = new BiffStreamReader(this.m_container, m_Excel.GetStartSector());
+            DirectoryEntry mWorkbook = mFinder.FindEntry("Workbook");
+            if (mWorkbook == null) mWorkbook = mFinder.FindEntry("WORKBOOK");
+            if (mWorkbook == null) throw new System.IO.FileNotFoundException("Workbook stream not found!");
+            if (mWorkbook.GetEntryKind() != EntryKind.STREAM) throw new System.FormatException("Excel Workbook stream format is error!");
+            this.m_reader = new BiffStreamReader(this.m_container, mWorkbook.GetStartSector());
 
             this.ReadWorkbookGlobals();
 
@@ -75,7 +74,7 @@ namespace Perfect.Utils.ExcelDataReader
             }
 
             // Parsed globals and reader state are dropped so only WorkbookData stays reachable.
-            this.m_globals.SetMetadata(null);
+            this.m_globals.SetSst(null);
 
             this.m_globals = null;
             this.m_sheets = null;
@@ -130,80 +129,79 @@ namespace Perfect.Utils.ExcelDataReader
             // 1536 equals the 0x600 default, so b97 is true unless the BOF reports a lower
             // version.
             bool b97 = (this.m_version >= 1536);
-            bool InsertExtSST = false;
+            bool inSst = false;
             while ((mRecord = this.m_reader.Read()) != null)
             {
                 switch (mRecord.GetRecordId())
                 {
                     case RecordId.INTERFACEHDR:
-                        this.m_globals.SetHeader((ExtraRecord)mRecord);
+                        this.m_globals.SetInterfaceHdr((InterfaceHdrRecord)mRecord);
                         break;
 
                     case RecordId.BOUNDSHEET:
-                        NameRecord mBoundSheet = (NameRecord)mRecord;
-                        // Entries whose data kind is not 0 are neither listed as sheets nor
-                        // counted as name entries.
-                        if ((byte)mBoundSheet.GetDataKind() != 0) continue;
-                        mBoundSheet.SetUnicode(b97);
+                        BoundSheetRecord mBoundSheet = (BoundSheetRecord)mRecord;
+                        // Sheets that are not visible are left out of both sheet lists.
+                        if (mBoundSheet.GetVisibility() != SheetVisibility.VISIBLE) continue;
+                        mBoundSheet.SetBiff8(b97);
                         mBoundSheet.SetEncoding(this.m_encoding);
                         // The TableInfo takes the index this entry is about to get, so it must be
                         // created before the Add below.
-                        this.m_sheets.Add(new TableInfo(this.m_globals.GetNameEntries().Count, mBoundSheet));
-                        this.m_globals.GetNameEntries().Add(mBoundSheet);
+                        this.m_sheets.Add(new TableInfo(this.m_globals.GetSheets().Count, mBoundSheet));
+                        this.m_globals.GetSheets().Add(mBoundSheet);
                         break;
 
                     case RecordId.MMS:
-                        this.m_globals.SetNameRecord(mRecord);
+                        this.m_globals.SetMms(mRecord);
                         break;
 
                     case RecordId.COUNTRY:
-                        this.m_globals.SetValueRecord(mRecord);
+                        this.m_globals.SetCountry(mRecord);
                         break;
 
                     case RecordId.CODEPAGE:
-                        this.m_globals.SetIndexRecord((CodePageRecord)mRecord);
-                        this.m_encoding = Encoding.GetEncoding((int)this.m_globals.GetIndexRecord().GetCodePage());
+                        this.m_globals.SetCodePage((CodePageRecord)mRecord);
+                        this.m_encoding = Encoding.GetEncoding(this.m_globals.GetCodePage().GetCodePage());
                         break;
 
                     case RecordId.FONT:
                     case RecordId.FONT_V34:
-                        this.m_globals.GetPrimaryRecords().Add(mRecord);
+                        this.m_globals.GetFonts().Add(mRecord);
                         break;
 
                     case RecordId.FORMAT:
                     case RecordId.FORMAT_V23:
-                        this.m_globals.GetSecondaryRecords().Add(mRecord);
+                        this.m_globals.GetFormats().Add(mRecord);
                         break;
 
                     case RecordId.XF:
                     case RecordId.XF_V2:
                     case RecordId.XF_V3:
                     case RecordId.XF_V4:
-                        this.m_globals.GetTertiaryRecords().Add(mRecord);
+                        this.m_globals.GetExtendedFormats().Add(mRecord);
                         break;
 
                     case RecordId.SST:
-                        this.m_globals.SetMetadata((FileHeaderRecord)mRecord);
-                        InsertExtSST = true;
+                        this.m_globals.SetSst((SstRecord)mRecord);
+                        inSst = true;
                         break;
 
                     case RecordId.CONTINUE:
                         // Only CONTINUE records between SST and EXTSST belong to the string table;
                         // others are ignored.
-                        if (!InsertExtSST) continue;
-                        SheetProtectionRecord sstPosition = (SheetProtectionRecord)mRecord;
-                        this.m_globals.GetMetadata().Append(sstPosition);
+                        if (!inSst) continue;
+                        ContinueRecord continuePiece = (ContinueRecord)mRecord;
+                        this.m_globals.GetSst().Append(continuePiece);
                         break;
 
                     case RecordId.EXTSST:
-                        this.m_globals.SetExtraRecord(mRecord);
-                        InsertExtSST = false;
+                        this.m_globals.SetExtSst(mRecord);
+                        inSst = false;
                         break;
 
                     case RecordId.EOF:
                         // Strings are decoded only here, after every continuation piece has been
                         // appended; a stream ending without EOF leaves them undecoded.
-                        if (this.m_globals.GetMetadata() != null) this.m_globals.GetMetadata().ReadStrings();
+                        if (this.m_globals.GetSst() != null) this.m_globals.GetSst().ReadStrings();
                         return;
                 }
             }
@@ -221,19 +219,19 @@ namespace Perfect.Utils.ExcelDataReader
             if (mRecord == null || mRecord.GetBofType() != BofType.WORKSHEET)
                 return false;
 
-            // The record right after the BOF must be a DimensionsRecord, otherwise the sheet is
+            // The record right after the BOF must be an IndexRecord, otherwise the sheet is
             // dropped.
-            DimensionsRecord mROW = this.m_reader.Read() as DimensionsRecord;
+            IndexRecord mIndex = this.m_reader.Read() as IndexRecord;
 
             bool b97 = (this.m_version >= 1536);
 
-            if (mROW != null)
+            if (mIndex != null)
             {
-                mROW.SetBiff8(b97);	//bIsBIFF8
+                mIndex.SetBiff8(b97);	//bIsBIFF8
                 DataTable mSheet = new DataTable(mSheetEnt.GetTableName());
                 BinaryRecord mTempRecord;
                 //Maximum number of columns in a row
-                ColumnInfoRecord mMcr = null;
+                DimensionsRecord mDimensions = null;
                 // Read returns null at the end of the stream, so this scan needs a DIMENSIONS or
                 // ROW record ahead.
                 do
@@ -241,20 +239,20 @@ namespace Perfect.Utils.ExcelDataReader
                     mTempRecord = this.m_reader.Read();
                     if (mTempRecord.GetRecordId() == RecordId.DIMENSIONS)
                     {
-                        mMcr = (ColumnInfoRecord)mTempRecord;
+                        mDimensions = (DimensionsRecord)mTempRecord;
                         break;
                     }
                 }
                 while (mTempRecord.GetRecordId() != RecordId.ROW);
                 // Without a DIMENSIONS record every row gets 256 columns.
                 int nColumns = 0x100;
-                if (mMcr != null)
+                if (mDimensions != null)
                 {
-                    mMcr.SetBiff8(b97);
-                    nColumns = mMcr.GetLastColumn();
+                    mDimensions.SetBiff8(b97);
+                    nColumns = mDimensions.GetLastColumn();
                     //BIFF worksheets hold at most 256 columns
                     if (nColumns > 0x100) nColumns = 0x100;
-                    mSheetEnt.SetExtraInfo(mMcr);
+                    mSheetEnt.SetDimensions(mDimensions);
                 }
 
                 //Create Columns
@@ -262,36 +260,36 @@ namespace Perfect.Utils.ExcelDataReader
                 mSheetEnt.SetTable(mSheet);
 
                 //there is some worksheet has not content.
-                uint nDims = mROW.GetLastRow();
+                uint nRows = mIndex.GetLastRow();
                 //BIFF worksheets hold at most 65536 rows
-                if (nDims > 0x10000) nDims = 0x10000;
+                if (nRows > 0x10000) nRows = 0x10000;
                 // An empty sheet still counts as read: its table has columns but no rows.
-                if (mROW.GetLastRow() <= mROW.GetFirstRow()) return true;
+                if (mIndex.GetLastRow() <= mIndex.GetFirstRow()) return true;
 
                 //Read All Rows
                 mSheet.BeginLoadData();
-                // nDims is one past the last used row, so adding nDims rows lets sheet row numbers
+                // nRows is one past the last used row, so adding nRows rows lets sheet row numbers
                 // index rows directly: a last used row of 10 gives rows 0 to 10, leading empty
                 // rows included.
-                for (int i = 0; i < (long)nDims; i++) mSheet.Rows.Add(mSheet.NewRow());
+                for (int i = 0; i < nRows; i++) mSheet.Rows.Add(mSheet.NewRow());
 
-                uint[] Offsets = mROW.GetRowOffsets();
+                uint[] Offsets = mIndex.GetRowOffsets();
                 for (int i = 0; i < Offsets.Length; i++)
                 {
-                    FormulaRecord Row = (FormulaRecord)this.m_reader.ReadAt((int)Offsets[i]);
-                    SharedFormulaRecord Coeff = null;
+                    DbCellRecord dbCell = (DbCellRecord)this.m_reader.ReadAt((int)Offsets[i]);
+                    RowRecord rowRecord = null;
 
-                    // Steps past any consecutive SharedFormulaRecord records before reading cells.
-                    int rowPos = Row.GetFirstCellOffset();
+                    // Steps past any consecutive RowRecord records before reading cells.
+                    int rowPos = dbCell.GetFirstCellOffset();
                     do
                     {
-                        Coeff = this.m_reader.ReadAt(rowPos) as SharedFormulaRecord;
-                        if (Coeff == null) break;
-                        rowPos += Coeff.GetSize();
+                        rowRecord = this.m_reader.ReadAt(rowPos) as RowRecord;
+                        if (rowRecord == null) break;
+                        rowPos += rowRecord.GetSize();
                     }
-                    while (Coeff != null);
+                    while (rowRecord != null);
 
-                    // Reads until the next FormulaRecord or an EofRecord; non-cell records and
+                    // Reads until the next DbCellRecord or an EofRecord; non-cell records and
                     // cells outside the table's columns or rows are skipped.
                     while (true)
                     {
@@ -299,7 +297,7 @@ namespace Perfect.Utils.ExcelDataReader
                         BinaryRecord cellRec = this.m_reader.ReadAt(rowPos);
                         rowPos += cellRec.GetSize();
 
-                        if (cellRec is FormulaRecord || cellRec is EofRecord) break;
+                        if (cellRec is DbCellRecord || cellRec is EofRecord) break;
 
                         CellRecord cellData = cellRec as CellRecord;
                         if (cellData == null)
@@ -308,7 +306,7 @@ namespace Perfect.Utils.ExcelDataReader
                         if (cellData.GetColumn() >= nColumns)
                             continue;
 
-                        if (cellData.GetRow() >= nDims)
+                        if (cellData.GetRow() >= nRows)
                             continue;
 
                         switch (cellData.GetRecordId())
@@ -319,53 +317,53 @@ namespace Perfect.Utils.ExcelDataReader
 
                             case RecordId.INTEGER:
                             case RecordId.INTEGER_OLD:
-                                mSheet.Rows[(int)cellData.GetRow()][(int)cellData.GetColumn()] = ((LabelRecord)cellData).GetIntValue().ToString();
+                                mSheet.Rows[cellData.GetRow()][cellData.GetColumn()] = ((IntegerRecord)cellData).GetIntValue().ToString();
                                 break;
 
                             case RecordId.NUMBER:
                             case RecordId.NUMBER_OLD:
-                                mSheet.Rows[(int)cellData.GetRow()][(int)cellData.GetColumn()] = FormatNumber(((NumberRecord)cellData).GetNumber());
+                                mSheet.Rows[cellData.GetRow()][cellData.GetColumn()] = FormatNumber(((NumberRecord)cellData).GetNumber());
                                 break;
 
                             case RecordId.RK:
-                                mSheet.Rows[(int)cellData.GetRow()][(int)cellData.GetColumn()] = FormatNumber(((ArrayFormulaRecord)cellData).GetRkValue());
+                                mSheet.Rows[cellData.GetRow()][cellData.GetColumn()] = FormatNumber(((RkRecord)cellData).GetRkValue());
                                 break;
 
                             case RecordId.LABEL:
                             case RecordId.LABEL_OLD:
                             case RecordId.RSTRING:
-                                mSheet.Rows[(int)cellData.GetRow()][(int)cellData.GetColumn()] = ((BoolErrRecord)cellData).GetText();
+                                mSheet.Rows[cellData.GetRow()][cellData.GetColumn()] = ((LabelRecord)cellData).GetText();
                                 break;
 
                             case RecordId.LABELSST:
                                 // The index points into the string table decoded at the globals
                                 // EOF.
-                                string str = this.m_globals.GetMetadata().GetString(((SstIndexRecord)cellData).GetIndex());
+                                string str = this.m_globals.GetSst().GetString(((LabelSstRecord)cellData).GetIndex());
 
-                                mSheet.Rows[(int)cellData.GetRow()][(int)cellData.GetColumn()] = str;
+                                mSheet.Rows[cellData.GetRow()][cellData.GetColumn()] = str;
                                 break;
 
                             case RecordId.MULRK:
                                 for (ushort j = cellData.GetColumn(); j <= ((MulRkRecord)cellData).GetLastColumn(); j++)
-                                    mSheet.Rows[(int)cellData.GetRow()][(int)j] = FormatNumber(((MulRkRecord)cellData).GetRkValue(j));
+                                    mSheet.Rows[cellData.GetRow()][j] = FormatNumber(((MulRkRecord)cellData).GetRkValue(j));
                                 break;
 
                             case RecordId.FORMULA:
                             case RecordId.FORMULA_OLD:
-                                ValueRecord formaleData = (ValueRecord)cellData;
-                                formaleData.SetEncoding(this.m_encoding);	//Encode
+                                FormulaRecord formula = (FormulaRecord)cellData;
+                                formula.SetEncoding(this.m_encoding);	//Encode
 
                                 // Null becomes empty text, numbers go through FormatNumber,
                                 // anything else uses its ToString.
-                                object value = formaleData.GetValue();
+                                object value = formula.GetValue();
                                 if (value == null)
                                     value = string.Empty;
-                                else if (value is RecordLink)
-                                    value = "" + value.ToString();
+                                else if (value is ErrorCode)
+                                    value = value.ToString();
                                 else if (value is Double)
                                     value = FormatNumber((Double)value);
 
-                                mSheet.Rows[(int)cellData.GetRow()][(int)cellData.GetColumn()] = value.ToString();
+                                mSheet.Rows[cellData.GetRow()][cellData.GetColumn()] = value.ToString();
                                 break;
                         }
                     }

@@ -39,7 +39,7 @@ namespace Perfect.Utils.ExcelDataReader.Core
         public BinaryRecord ReadAt(int offset)
         {
             if (offset + 4 > data.Length) return null;
-            return BinaryRecord.ey(data, (uint)offset);
+            return BinaryRecord.GetRecord(data, (uint)offset);
         }
     }
 }

@@ -1,13 +1,13 @@
 namespace Perfect.Utils.ExcelDataReader.Core
 {
     /// <summary>
-    /// Object type of a compound file directory entry; WORKBOOK is a stream.
+    /// Object type of a compound file directory entry; STREAM holds data such as the workbook.
     /// </summary>
     internal enum EntryKind : byte
     {
         EMPTY = 0,
         STORAGE = 1,
-        WORKBOOK = 2,
+        STREAM = 2,
         ROOT = 5
     }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Type of a BOUNDSHEET's sheet.
 /// </summary>
-internal enum StorageKind : byte
+internal enum SheetType : byte
 {
     WORKSHEET = 0,
     MACRO = 1,

@@ -7,19 +7,19 @@ using System;
 /// <summary>
 /// RK: a cell holding a number in the 4-byte RK form.
 /// </summary>
-internal sealed class ArrayFormulaRecord : CellRecord
+internal sealed class RkRecord : CellRecord
 {
-    internal ArrayFormulaRecord(byte[] data, uint offset) : base(data, offset)
+    internal RkRecord(byte[] data, uint offset) : base(data, offset)
     {
     }
 
-    internal ArrayFormulaRecord(byte[] data) : this(data, 0u)
+    internal RkRecord(byte[] data) : this(data, 0u)
     {
     }
 
     public double GetRkValue()
     {
-        return ToDouble(aak(6));
+        return ToDouble(ReadUInt32(6));
     }
 
     /// <summary>

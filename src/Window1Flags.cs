@@ -2,7 +2,7 @@
 /// Option flags of WINDOW1.
 /// </summary>
 [System.Flags]
-internal enum RecordKind : ushort
+internal enum Window1Flags : ushort
 {
     HIDDEN = 0x01,
     ICONIC = 0x02,

@@ -1,7 +1,7 @@
 /// <summary>
 /// BIFF error codes of BOOLERR and FORMULA results.
 /// </summary>
-internal enum RecordLink : byte
+internal enum ErrorCode : byte
 {
     NULL = 0x00,
     DIV0 = 0x07,

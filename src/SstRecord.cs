@@ -9,23 +9,23 @@ using System.Text;
 /// <summary>
 /// SST: the shared string table, continued in the CONTINUE records that follow it.
 /// </summary>
-internal sealed class FileHeaderRecord : BinaryRecord
+internal sealed class SstRecord : BinaryRecord
 {
-    private List<SheetProtectionRecord> pieces = new List<SheetProtectionRecord>();
+    private List<ContinueRecord> pieces = new List<ContinueRecord>();
     /// <summary>
     /// Null until ReadStrings runs.
     /// </summary>
     private string[] strings;
 
-    internal FileHeaderRecord(byte[] data, uint offset) : base(data, offset)
+    internal SstRecord(byte[] data, uint offset) : base(data, offset)
     {
     }
 
-    internal FileHeaderRecord(byte[] data) : this(data, 0u)
+    internal SstRecord(byte[] data) : this(data, 0u)
     {
     }
 
-    public void Append(SheetProtectionRecord piece)
+    public void Append(ContinueRecord piece)
     {
         pieces.Add(piece);
     }
@@ -45,21 +45,21 @@ internal sealed class FileHeaderRecord : BinaryRecord
     {
         // The pieces are joined; ends holds where each piece ends in the joined bytes.
         List<int> ends = new List<int>();
-        int end = ez() - 8;
+        int end = GetContentSize() - 8;
         ends.Add(end);
-        foreach (SheetProtectionRecord piece in pieces)
+        foreach (ContinueRecord piece in pieces)
         {
-            end += piece.ez();
+            end += piece.GetContentSize();
             ends.Add(end);
         }
         byte[] data = new byte[end];
-        Buffer.BlockCopy(ew, ex + 8, data, 0, ends[0]);
+        Buffer.BlockCopy(buffer, contentOffset + 8, data, 0, ends[0]);
         for (int i = 0; i < pieces.Count; i++)
         {
-            Buffer.BlockCopy(pieces[i].ew, pieces[i].ex, data, ends[i], pieces[i].ez());
+            Buffer.BlockCopy(pieces[i].buffer, pieces[i].contentOffset, data, ends[i], pieces[i].GetContentSize());
         }
 
-        strings = new string[aak(4)];
+        strings = new string[ReadUInt32(4)];
         int pos = 0;
         int next = 0;
         for (int i = 0; i < strings.Length; i++)

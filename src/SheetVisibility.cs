@@ -1,7 +1,7 @@
 /// <summary>
 /// Visibility of a BOUNDSHEET's sheet.
 /// </summary>
-internal enum DataKind : byte
+internal enum SheetVisibility : byte
 {
     VISIBLE = 0,
     HIDDEN = 1,

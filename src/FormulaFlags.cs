@@ -2,7 +2,7 @@
 /// Option flags of FORMULA.
 /// </summary>
 [System.Flags]
-internal enum ValueKind : ushort
+internal enum FormulaFlags : ushort
 {
     ALWAYS_CALC = 0x01,
     CALC_ON_LOAD = 0x02,

@@ -5,16 +5,15 @@ namespace Perfect.Utils.Net
     public class Internet
     {
         [DllImport("wininet.dll", EntryPoint = "InternetGetConnectedState", CharSet = CharSet.Auto)]
-        private extern static bool InternetGetConnectedState(ref ConnectionFlags p0, int p1);
+        private extern static bool InternetGetConnectedState(ref ConnectionFlags lpdwFlags, int dwReserved);
         /// <summary>
-        /// Returns only the call's result. The connection flags written into x are discarded, and 0
+        /// Returns only the call's result. The connection flags it writes are discarded, and 0
         /// is passed as the second argument.
         /// </summary>
         public static bool IsConnectedToInternet()
         {
-            ConnectionFlags x = 0;
-            bool flag = InternetGetConnectedState(ref x, 0);
-            return flag;
+            ConnectionFlags flags = 0;
+            return InternetGetConnectedState(ref flags, 0);
         }
     }
 }

@@ -88,7 +88,7 @@ namespace Perfect.Utils.UI.RoundButton.Utils.Text {
             for (int i = 0; i < text.Length; i++) {
                 // Descenders get 20% of font.Height of extra room before they are drawn, so they
                 // clear the character above. This only applies while TextSpread is below 1.
-                sRect.Offset(0, CharacterOffset(ct.read, sc[i], font));
+                sRect.Offset(0, CharacterOffset(OffsetKind.Before, sc[i], font));
                 g.DrawString(sc[i].ToString(), font, brush, sRect, sStrFmt);
                 // Each character advances font.Height times TextSpread. With Height 20 and the
                 // default 0.75 that is 15 pixels, so characters overlap unless the offsets add
@@ -97,7 +97,7 @@ namespace Perfect.Utils.UI.RoundButton.Utils.Text {
                 // Tall characters get the extra room after the step, so the next character clears
                 // them. Length counts both adjustments per character, so its total matches what
                 // this loop moves.
-                sRect.Offset(0, CharacterOffset(ct.read1, sc[i], font));
+                sRect.Offset(0, CharacterOffset(OffsetKind.After, sc[i], font));
             }
             sStrFmt.Dispose();
 
@@ -114,7 +114,7 @@ namespace Perfect.Utils.UI.RoundButton.Utils.Text {
             y = 0;
             for (int i = 0; i < text.Length; i++) {
                 y += (int)(font.Height * textSpread);
-                y += CharacterOffset(ct.read2, sc[i], font);
+                y += CharacterOffset(OffsetKind.Both, sc[i], font);
             }
             return y;
         }
@@ -123,17 +123,17 @@ namespace Perfect.Utils.UI.RoundButton.Utils.Text {
         /// Returns 0 whenever TextSpread is at least 1, since the spacing already leaves enough
         /// room. A character that is in both lists gets both 20% adjustments.
         /// </summary>
-        private int CharacterOffset(ct kind, char character, Font font) {
+        private int CharacterOffset(OffsetKind kind, char character, Font font) {
             if (textSpread >= 1) {
                 return 0;
             }
             const string descenders = "gjpqy";
             const string tallCharacters = "!()[]{}'\"|@$";
             Int32 offset = 0;
-            if ((kind == ct.read || kind == ct.read2) && descenders.IndexOf(character) >= 0) {
+            if ((kind == OffsetKind.Before || kind == OffsetKind.Both) && descenders.IndexOf(character) >= 0) {
                 offset += (int)(font.Height * 0.2);
             }
-            if ((kind == ct.read1 || kind == ct.read2) && tallCharacters.IndexOf(character) >= 0) {
+            if ((kind == OffsetKind.After || kind == OffsetKind.Both) && tallCharacters.IndexOf(character) >= 0) {
                 offset += (int)(font.Height * 0.2);
             }
             return offset;

@@ -178,7 +178,7 @@ sealed class Code93Barcode : BarcodeBase, IBarcodeEncoder
 
     // IBarcodeEncoder 成员
 
-    public new string Encode()
+    public string Encode()
     {
         return Build_Code93();
     }

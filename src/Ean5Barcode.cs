@@ -35,8 +35,8 @@ sealed class Ean5Barcode : BarcodeBase, IBarcodeEncoder
                                                                            StringLookup.ma(659884408)};
 
     /// <summary>
-    /// Requires exactly five characters that pass BarcodeEdit.vi. Either failure throws before any
-    /// table lookup.
+    /// Requires exactly five characters that pass BarcodeEdit.IsDigits. Either failure throws before
+    /// any table lookup.
     /// </summary>
     private string EncodeDisFive()
     {
@@ -44,24 +44,24 @@ sealed class Ean5Barcode : BarcodeBase, IBarcodeEncoder
         {
             throw new Exception(StringLookup.ma(659884396));
         }
-        if (BarcodeEdit.vi(sourceString) == false)
+        if (BarcodeEdit.IsDigits(sourceString) == false)
         {
             throw new Exception(StringLookup.ma(659884333));
         }
         // Digits at indexes 0, 2 and 4 are weighted 3, and those at 1 and 3 are weighted 9. The
         // total mod 10 picks the pattern. For 12345: (1+3+5)×3 = 27, (2+4)×9 = 54, 81 % 10 = 1, so
         // numberEncoding[1].
-        int temparn1 = 0;
-        int tempArn2 = 0;
+        int nineWeightedSum = 0;
+        int threeWeightedSum = 0;
         for (int index = 0; index <= 4; index += 2)
         {
-            tempArn2 += Int32.Parse(sourceString.Substring(index, 1)) * 3;
+            threeWeightedSum += Int32.Parse(sourceString.Substring(index, 1)) * 3;
         }
         for (int index = 1; index < 4; index += 2)
         {
-            temparn1 += Int32.Parse(sourceString.Substring(index, 1)) * 9;
+            nineWeightedSum += Int32.Parse(sourceString.Substring(index, 1)) * 9;
         }
-        int totalNumber = temparn1 + tempArn2;
+        int totalNumber = nineWeightedSum + threeWeightedSum;
         int modNumber = totalNumber % 10;
         string barCode = numberEncoding[modNumber];
         string codeBarCode = string.Empty;
@@ -94,7 +94,7 @@ sealed class Ean5Barcode : BarcodeBase, IBarcodeEncoder
 
     // IBarcodeEncoder 成员
 
-    public new string Encode()
+    public string Encode()
     {
         return EncodeDisFive();
     }

@@ -23,15 +23,15 @@ sealed class PrefixedBarcode : BarcodeBase, IBarcodeEncoder
     /// <summary>
     /// Encode
     /// </summary>
-    public new string Encode()
+    public string Encode()
     {
-        // The prefix is tested before BarcodeEdit.vi, so input that fails both reports the prefix
-        // error. Only input passing both checks reaches BarcodeEncoder.
+        // The prefix is tested before BarcodeEdit.IsDigits, so input that fails both reports the
+        // prefix error. Only input passing both checks reaches BarcodeEncoder.
         if (this.sourceString.StartsWith(StringLookup.ma(659884792)) == false)
         {
             throw new Exception(StringLookup.ma(659884783));
         }
-        if (BarcodeEdit.vi(sourceString) == false)
+        if (BarcodeEdit.IsDigits(sourceString) == false)
         {
             throw new Exception(StringLookup.ma(659884706));
         }

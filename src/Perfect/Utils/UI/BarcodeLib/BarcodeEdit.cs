@@ -8,7 +8,7 @@ namespace Perfect.Utils.UI.BarcodeLib
         /// <summary>
         /// True when the text is not empty and every character is a decimal digit 0 to 9.
         /// </summary>
-        public static bool vi(string text)
+        public static bool IsDigits(string text)
         {
             if (string.IsNullOrEmpty(text))
                 return false;

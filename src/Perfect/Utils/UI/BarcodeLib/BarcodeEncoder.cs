@@ -42,7 +42,7 @@ namespace Perfect.Utils.UI.BarcodeLib
             {
                 throw new Exception("EAN-13 takes 12 or 13 digits.");
             }
-            if (BarcodeEdit.vi(sourceString) == false)
+            if (BarcodeEdit.IsDigits(sourceString) == false)
             {
                 throw new Exception("EAN-13 takes digits only.");
             }

@@ -547,21 +547,20 @@ namespace Perfect.Utils.Lib
 				// The de-DE culture gives '.' as the group separator, and NumberDecimalDigits = 0
 				// rounds to a whole amount. 1234567 is formatted as "1.234.567". Unparsable input
 				// returns the empty string.
-				CultureInfo vn = new CultureInfo("de-DE", false);
-				NumberFormatInfo elGR = vn.NumberFormat;
-				elGR.NumberDecimalDigits = 0;
-				vReturn = Convert.ToDouble(vReturn).ToString("N", elGR);
-				ret = vReturn;
+				CultureInfo german = new CultureInfo("de-DE", false);
+				NumberFormatInfo germanFormat = german.NumberFormat;
+				germanFormat.NumberDecimalDigits = 0;
+				ret = Convert.ToDouble(vReturn).ToString("N", germanFormat);
 			}
-			catch (ArgumentException e1)
+			catch (ArgumentException)
 			{
 				ret = string.Empty;
 			}
-			catch (OverflowException e2)
+			catch (OverflowException)
 			{
 				ret = string.Empty;
 			}
-			catch (FormatException e3)
+			catch (FormatException)
 			{
 				ret = string.Empty;
 			}

@@ -727,9 +727,8 @@ namespace Perfect.Utils.Lib
 						}
 						break;
 					}
-					int r = t;
 					int g;
-					switch (r)
+					switch (t)
 					{
 					case 2:
 						if (i == 0)
@@ -920,8 +919,7 @@ namespace Perfect.Utils.Lib
 				// it is returned unchanged.
 				if (Expression.Length > 1)
 				{
-					char s = Expression[0];
-					Expression = s.ToString().ToUpper() + Expression.Substring(1);
+					Expression = Expression[0].ToString().ToUpper() + Expression.Substring(1);
 				}
 				return Expression;
 			}
@@ -1156,8 +1154,7 @@ namespace Perfect.Utils.Lib
 		/// </summary>
 		private static string mBoCachDocSo(int SoLuong, char ChTen, char ChOTruoc)
 		{
-			int _Item = SoLuong;
-			switch (_Item)
+			switch (SoLuong)
 			{
 			case 0:
 				return string.Empty;
@@ -1193,8 +1190,7 @@ namespace Perfect.Utils.Lib
 		/// </summary>
 		private static string mBoCachDocSo(int SoLuong)
 		{
-			int _Item = SoLuong;
-			switch (_Item)
+			switch (SoLuong)
 			{
 			case 0:
 				return string.Empty;
@@ -1404,13 +1400,11 @@ namespace Perfect.Utils.Lib
 		public static bool IsNumeric(object Expression)
 		{
 
-			bool IsNum;
 			double retNum;
 
 			// Parses with the invariant culture and any number style. Null becomes the empty
 			// string and returns false.
-			IsNum = Double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
-			return IsNum;
+			return Double.TryParse(Convert.ToString(Expression), NumberStyles.Any, NumberFormatInfo.InvariantInfo, out retNum);
 		}
 		public static int CountCharInString(char vChar, string vString)
 		{
@@ -1596,13 +1590,11 @@ namespace Perfect.Utils.Lib
 		}
 		public static double ToDouble(object expression)
 		{
-			string a = RemoveCurrency(expression.ToString());
-			return Convert.ToDouble(a);
+			return Convert.ToDouble(RemoveCurrency(expression.ToString()));
 		}
 		public static int ToInt(object expression)
 		{
-			string a = RemoveCurrency(expression.ToString());
-			return Convert.ToInt32(a);
+			return Convert.ToInt32(RemoveCurrency(expression.ToString()));
 		}
 		public static bool Byte_2_Bool(byte a)
 		{

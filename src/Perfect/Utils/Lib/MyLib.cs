@@ -1223,8 +1223,8 @@ namespace Perfect.Utils.Lib
 		private static string PrivateToTextUSD(decimal Expression)
 		{
 			NumberFormatInfo vn = CultureInfo.CurrentCulture.NumberFormat;
-			string Ret = null, Temp = null, ReturnValue = null, Target = null;
-			int MDtitel = default(int);
+			string Ret = null, Temp = null, slice = null, Target = null;
+			int sliceNumber = default(int);
 			long imod = 0;
 			long mmod = 0;
 			long cmod = 0;
@@ -1291,21 +1291,21 @@ namespace Perfect.Utils.Lib
 				// 1234.5, Ret is "       1234.50", padded to 15 characters, so the slices are "
 				// ", "   ", "  1", "234" and ".50".
 				Ret = Math.Abs(Expression).ToString("0.00");
-				string Matches = new string(' ', 12) + Ret;
+				string padded = new string(' ', 12) + Ret;
 				// Amounts whose formatted text is longer than 15 characters lose their leading
 				// digits here.
-				Ret = Matches.Substring(Matches.Length - 15);
+				Ret = padded.Substring(padded.Length - 15);
 				string vn_dec_separator = vn.NumberDecimalSeparator + "00";
-				for (MDtitel = 1; MDtitel <= 5; MDtitel++)
+				for (sliceNumber = 1; sliceNumber <= 5; sliceNumber++)
 				{
-					ReturnValue = Ret.Substring(MDtitel * 3 - 2 - 1, 3);
+					slice = Ret.Substring(sliceNumber * 3 - 2 - 1, 3);
 					// A slice of three blanks lies to the left of the number and is skipped, so no
 					// scale word is added for it.
-					if (ReturnValue != new string(' ', 3))
+					if (slice != new string(' ', 3))
 					{
-						if (ReturnValue == "000")
+						if (slice == "000")
 						{
-							if (MDtitel == 4 && Math.Abs(Expression) > 1)
+							if (sliceNumber == 4 && Math.Abs(Expression) > 1)
 							{
 								Target = bnums[4] + new string(' ', 1);
 							}
@@ -1314,7 +1314,7 @@ namespace Perfect.Utils.Lib
 								Target = new string(' ', 0);
 							}
 						}
-						else if (ReturnValue == vn_dec_separator)
+						else if (slice == vn_dec_separator)
 						{
 							// The slice is the decimal separator plus "00", so no cents are
 							// present. Whether the text "zero" is added is decided here,
@@ -1323,13 +1323,13 @@ namespace Perfect.Utils.Lib
 						}
 						else
 						{
-							cmod = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(ReturnValue.Substring(0, 1)));
+							cmod = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(slice.Substring(0, 1)));
 							//lay hang tram
-							mmod = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(ReturnValue.Substring(1, 1)));
+							mmod = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(slice.Substring(1, 1)));
 							//lay hang chuc
-							imod = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(ReturnValue.Substring(ReturnValue.Length - 1)));
+							imod = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(slice.Substring(slice.Length - 1)));
 							//lay hang dan vi
-							nModCom = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(ReturnValue.Substring(ReturnValue.Length - 2)));
+							nModCom = Convert.ToInt64(Microsoft.VisualBasic.Conversion.Val(slice.Substring(slice.Length - 2)));
 							if (cmod == 0)
 							{
 								Target = new string(' ', 0);
@@ -1346,7 +1346,7 @@ namespace Perfect.Utils.Lib
 							}
 
 							// The cents slice gets a leading "and" when the amount is above 1.
-							if (MDtitel == 5 && Math.Abs(Expression) > 1)
+							if (sliceNumber == 5 && Math.Abs(Expression) > 1)
 							{
 								Target = "and" + new string(' ', 1) + Target;
 							}
@@ -1365,7 +1365,7 @@ namespace Perfect.Utils.Lib
 									Target = Target + nums[imod] + new string(' ', 1);
 								}
 							}
-							Target = Target + bnums[MDtitel] + new string(' ', 1);
+							Target = Target + bnums[sliceNumber] + new string(' ', 1);
 						}
 						Temp = Temp + Target;
 					}

@@ -354,10 +354,10 @@ namespace Perfect.Utils.Utils
                 arr.Add(inputFolderPath + @"/");
             }
 
-            foreach (string path3 in Directory.GetDirectories(inputFolderPath))
+            foreach (string subFolder in Directory.GetDirectories(inputFolderPath))
             {
                 //递归目录
-                foreach (object file in GetAllDirs(path3))
+                foreach (object file in GetAllDirs(subFolder))
                 {
                     arr.Add(file);
                 }

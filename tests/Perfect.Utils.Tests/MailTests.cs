@@ -56,7 +56,7 @@ namespace Perfect.Utils.Tests
                 mail.AddToAddress("to@example.com", "To");
                 mail.AddCCAddess("cc@example.com", "Copy");
                 mail.AddBccAddress("bcc@example.com", "Blind");
-                mail.Content("Issue nine", "<p>Hello mail</p>");
+                mail.Content("Monthly report", "<p>Hello mail</p>");
                 mail.Send();
                 Assert.Same(served, await Task.WhenAny(served, Task.Delay(10000)));
                 string log = await served;
@@ -68,7 +68,7 @@ namespace Perfect.Utils.Tests
                 Assert.Contains("\nFrom: \"Sender\" <from@example.com>\n", message);
                 Assert.Contains("\nTo: \"To\" <to@example.com>\n", message);
                 Assert.Contains("\nCc: \"Copy\" <cc@example.com>\n", message);
-                Assert.Contains("\nSubject: Issue nine\n", message);
+                Assert.Contains("\nSubject: Monthly report\n", message);
                 Assert.DoesNotContain("bcc@", message);
                 Assert.Contains("Content-Transfer-Encoding: base64\n", message);
                 int start = message.IndexOf("\n\n") + 2;
@@ -84,7 +84,7 @@ namespace Perfect.Utils.Tests
             var mail = new Email("from@example.com", "Sender");
             mail.AssignSmtp("localhost");
             mail.AddToAddress("to@example.com", "To");
-            mail.Content("Issue nine", "body");
+            mail.Content("Monthly report", "body");
             Assert.Throws<SmtpException>(() => mail.Send());
         }
 
